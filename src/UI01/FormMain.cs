@@ -9,8 +9,6 @@ namespace UI01
     public partial class FormMain : Form /* UI form */
     {
         // Ui delegate function prototype
-        private delegate void ui_cb_display(float value);
-        private delegate void ui_cb_paint_textbox(TextBox ctrl, Color color);
 
         // plot export file creator
         private void plot_export_creat_file(string filename)

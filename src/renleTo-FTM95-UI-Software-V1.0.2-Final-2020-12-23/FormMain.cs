@@ -78,7 +78,7 @@ namespace UI01
                 {
                     float[] RegisterToRead = new float[2];
                     if (Modbus_Poll.modbus.ReadFloat(Ctrl_Profile.ctrl.unitTargetStationID,
-                                                            0, 2, out RegisterToRead))
+                                                            0, 2, ref RegisterToRead))
                     {
                         display_ch1(RegisterToRead[0]);
                         display_ch2(RegisterToRead[1]);
@@ -208,14 +208,14 @@ namespace UI01
                     // 40996->chX_gain
                     float fValue = 0;
                     if (Modbus_Poll.modbus.ReadSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 40996,
-                                                            out fValue))
+                                                            ref fValue))
                     {
 
                         textBox_SlopeK.Text = fValue.ToString("f4");
                     }
                     // Duct diameter, Funit
                     if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41128,
-                                                            5, out dbus))
+                                                            5, ref dbus))
                     {
                         uint i32Value;
                         uint p32Value;
@@ -245,7 +245,7 @@ namespace UI01
                     }
                     // LCD Brightness
                     if (Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41036,
-                                                           out tempUint16))
+                                                           ref tempUint16))
                     {
                         tempUint16 = (ushort)(tempUint16 & 0x000F);
                         if (tempUint16 > 0x0A) tempUint16 = 0x00;
@@ -256,7 +256,7 @@ namespace UI01
                     ushort reg_channelA = 0;
                     ushort reg_channelB = 0;
                     if (Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 456,
-                                                           out tempUint16))
+                                                           ref tempUint16))
                     {
                         reg_channelA = (ushort)(tempUint16 & 0x000F);
                         reg_channelB = (ushort)((tempUint16 >> 4) & 0x000F);
@@ -266,20 +266,20 @@ namespace UI01
                     setting_update_offset_per_unit(reg_channelA, reg_channelB);
                     // 482 ->[0] profile factor, [1] temperature
                     if (Modbus_Poll.modbus.ReadFloat(Ctrl_Profile.ctrl.unitTargetStationID, 482, 2,
-                                                        out RegisterToRead))
+                                                        ref RegisterToRead))
                     {
                         textBox_ProfileFactor.Text = RegisterToRead[0].ToString("f4");
                         textBox_Temper.Text = RegisterToRead[1].ToString();
                     }
                     // 40976 ->[0] RH, [1] Pressure
                     if (Modbus_Poll.modbus.ReadFloat(Ctrl_Profile.ctrl.unitTargetStationID, 40976, 2,
-                                                        out RegisterToRead))
+                                                        ref RegisterToRead))
                     {
                         textBox_RelativeHumidity.Text = RegisterToRead[0].ToString();
                         textBox_Pressure.Text = RegisterToRead[1].ToString();
                     }
                     // fts read settings - device id, baudrate, char frame
-                    if(Ctrl_Profile.ctrl.fts_read_setting(out id, out baudrate, out property, out p, out temper))
+                    if(Ctrl_Profile.ctrl.fts_read_setting(ref id, ref baudrate, ref property, ref p, ref temper))
                     {
                         if (float.IsNaN(p)) p = 1013.25f;
                         numericUpDownDeviceID.Value = id;
@@ -326,7 +326,7 @@ namespace UI01
                     
                     ReadInterpolationTable();
 
-                    if (Ctrl_Profile.ctrl.fts_read_output_config(82, out OutputCfg[0]))
+                    if (Ctrl_Profile.ctrl.fts_read_output_config(82, ref OutputCfg[0]))
                     {
                         display_quantity_unit();
                         if ((OutputCfg[0].phyQuantity == (byte)0x00) && (QuantityUnit[0].Ch1_unit == 0))
@@ -373,7 +373,7 @@ namespace UI01
                     ReadInfoDACData();
                     // read Component ID Register
                     ushort tempUint16 = 0;
-                    if (!Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, out tempUint16))
+                    if (!Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, ref tempUint16))
                     {
                         labelCompIDValue.Text = "N/A";
                     }
@@ -383,7 +383,7 @@ namespace UI01
                     }
                     // read hw&asm version
                     tempUint16 = 0;
-                    if (!Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 454, out tempUint16))
+                    if (!Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 454, ref tempUint16))
                     {
                         labelVersionHwAsm.Text = "N/A";
                     }
@@ -413,7 +413,7 @@ namespace UI01
                 buttonAnalogOutputCalib.Text = "Enable";
 
                 ushort[] SystemStatus = new ushort[1];
-                if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, 1, out SystemStatus))
+                if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, 1, ref SystemStatus))
                 {
                     if ((SystemStatus[0] & 0x01) == 0x01)
                     {
@@ -456,7 +456,7 @@ namespace UI01
                 
                 factory_flow_offset = 0;
                 if (Modbus_Poll.modbus.ReadSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID,
-                         446, out factory_flow_offset))
+                         446, ref factory_flow_offset))
                 {
                     factory_flow_offset *= 10;
                     factory_flow_offset = (float)Math.Round(factory_flow_offset);
@@ -468,7 +468,7 @@ namespace UI01
                     button_Flash_Write_Protection_User.Visible =
                     button_Flash_Write_Protection.Visible = true;
                     if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 160, 1,
-                                        out SystemStatus))
+                                        ref SystemStatus))
                     {
                         button_Flash_Write_Protection.ActiveState =
                                   (SystemStatus[0] & 0x2000) != 0;
@@ -562,7 +562,7 @@ namespace UI01
 
                 ushort[] tempUInt16 = new ushort[12];
                 if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID,
-                    48, (ushort)tempUInt16.Length, out tempUInt16))
+                    48, (ushort)tempUInt16.Length, ref tempUInt16))
                 {
                     byte[] tempByte = new byte[tempUInt16.Length * 2];
                     int strLength = tempUInt16.Length * 2;
@@ -590,7 +590,7 @@ namespace UI01
                     button_Flash_Write_Protection_User.Visible =
                     button_Flash_Write_Protection.Visible = true;
                     if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 160, 1,
-                                        out tempUInt16))
+                                        ref tempUInt16))
                     {
                         button_Flash_Write_Protection.ActiveState =
                                   (tempUInt16[0] & 0x2000) != 0;
@@ -725,7 +725,7 @@ namespace UI01
                     button_Flash_Write_Protection.Visible = true;
                     ushort[] tempUInt16 = new ushort[1];
                     if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 160, 1,
-                                        out tempUInt16))
+                                        ref tempUInt16))
                     {
                         button_Flash_Write_Protection.ActiveState =
                                   (tempUInt16[0] & 0x2000) != 0;

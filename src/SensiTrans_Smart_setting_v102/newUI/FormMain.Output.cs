@@ -15,7 +15,7 @@ namespace UI01
             this.numericUpDownLevelUpper2.Minimum = 0;
             this.numericUpDownLevelLower2.Maximum = 20;
             this.numericUpDownLevelLower2.Minimum = 0;
-            if (Ctrl_Profile.ctrl.garreria_read_output_config(106, ref OutputCfg[1]))
+            if (Ctrl_Profile.ctrl.fts_read_output_config(106, ref OutputCfg[1]))
             {
                 Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 144, ref output2_range_ex);
                
@@ -175,7 +175,7 @@ namespace UI01
                 return;
             }
 
-            Ctrl_Profile.ctrl.garreria_factory_unlock();
+            Ctrl_Profile.ctrl.fts_factory_unlock();
 
             short quantitySel;
             short phyQuantityValue;
@@ -265,7 +265,7 @@ namespace UI01
             }
 
             
-            if (Ctrl_Profile.ctrl.garreria_write_output_config(82, OutputCfg[0]))
+            if (Ctrl_Profile.ctrl.fts_write_output_config(82, OutputCfg[0]))
             {
                 if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 154, phyQuantityValue) == true)
                 {
@@ -295,7 +295,7 @@ namespace UI01
                 updateStatusLabel();
                 return;
             }
-            Ctrl_Profile.ctrl.garreria_factory_unlock();
+            Ctrl_Profile.ctrl.fts_factory_unlock();
             
             short quantitySel;
             short phyQuantityValue;
@@ -401,7 +401,7 @@ namespace UI01
 
             }
             
-            if (Ctrl_Profile.ctrl.garreria_write_output_config(106, OutputCfg[1]))
+            if (Ctrl_Profile.ctrl.fts_write_output_config(106, OutputCfg[1]))
             {
                 if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 156, phyQuantityValue) == true)
                 {

@@ -345,15 +345,8 @@ namespace UI01
             Ctrl_Profile.ctrl.fts_read_display_unit(154, 156, ref this.QuantityUnit[0]);
         }
 
-        private static string[] OutputUnitFlow;
-        private static int setting_lcm_unit_Flow_cmm;
-        private static int setting_lcm_unit_Temp_DegCelsius;
-        private static int setting_lcm_unit_Temp_DegFahrenheit;
-        private static int setting_lcm_unit_Unit_MAXIMUM;
 
-        private static string[] OutputUnitDisp;
 
-        private static string[] output_volume_units;
 
         private void output_quantity_init()
         {

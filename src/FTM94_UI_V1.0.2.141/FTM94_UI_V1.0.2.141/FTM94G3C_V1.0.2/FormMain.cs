@@ -220,6 +220,20 @@ namespace UI01
             100,
         };
         private int ChOutputChannelMax = 4;
+        private const string VersionCode = "renleTo-FTM94/95-UI-20201223-1.0.2";
+        private bool QuantityChange, DipSwitchStatus, bFactoryMode, LogEnable;
+        private System.IO.StreamWriter plot_logger_sw, plot_export_sw;
+        private string plot_logger_file_name, plot_logger_file_extname, now;
+        private int plot_logger_file_counter, plot_logger_data_counter, plot_logger_data_counter_index, plot_data_counter, ViewPositionNow,
+            _restart_timer, OriginalDataIndex, InterpolationIndex, ChOutputChannelIdx;
+        // one day of 500 ms samples
+        private const int PLOT_DATA_POINTS_MAXIMUM = 172800;
+        // 11 voltages, 11 flows
+        private const int OriginalDataGroup = 11;
+        private double data_max, data_min, data_max_2, data_min_2, Zoom_Min_Value_Temp = 0.0, Zoom_Min_Value_default = 0.0;
+        private ushort output2_frequency_max = 1000, output2_range_ex, ChOutputChannelDAC;
+        private float factory_flow_offset, FLstd;
+        private ushort setting_lcm_unit_Flow_ms = 0;
         public FormMain()
         {
             InitializeComponent();
