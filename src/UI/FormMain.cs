@@ -400,7 +400,7 @@ namespace UI01
             buttonInfo_Write.Enabled = false;
             if (ExcelFilePath == "")
             {
-                ExcelFilePath = Directory.GetCurrentDirectory() + "\\" + ExcelName;
+                ExcelFilePath = Path.Combine(Directory.GetCurrentDirectory(), ExcelName);
             }
             string[] str = new string[15];
             str[0] = stringToSqlString(labelInfo_ModelName.Text);
