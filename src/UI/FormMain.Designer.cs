@@ -136,6 +136,7 @@ namespace UI01 {
             this.comboBoxDeviceFrameType = new System.Windows.Forms.ComboBox();
             this.comboBoxDeviceBaudRate = new System.Windows.Forms.ComboBox();
             this.buttonSettingApply = new System.Windows.Forms.Button();
+            this.buttonRecall = new System.Windows.Forms.Button();
             this.label27 = new System.Windows.Forms.Label();
             this.label25 = new System.Windows.Forms.Label();
             this.numericUpDownDeviceID = new System.Windows.Forms.NumericUpDown();
@@ -213,6 +214,7 @@ namespace UI01 {
             this.button_Flash_Write_Protection = new SwitchButton();
             this.button_Re_Operation = new PressButtonEx();
             this.button_Write_Data = new System.Windows.Forms.Button();
+            this.buttonResetCalib = new System.Windows.Forms.Button();
             this.OriginalDataGrid = new System.Windows.Forms.DataGridView();
             this.groupBoxFatCalibTemp = new System.Windows.Forms.GroupBox();
             this.button_Offset_Point = new PressButtonEx();
@@ -1348,6 +1350,7 @@ namespace UI01 {
             this.groupBoxModbusProtocol.Controls.Add(this.comboBoxDeviceFrameType);
             this.groupBoxModbusProtocol.Controls.Add(this.comboBoxDeviceBaudRate);
             this.groupBoxModbusProtocol.Controls.Add(this.buttonSettingApply);
+            this.groupBoxModbusProtocol.Controls.Add(this.buttonRecall);
             this.groupBoxModbusProtocol.Controls.Add(this.label27);
             this.groupBoxModbusProtocol.Controls.Add(this.label25);
             this.groupBoxModbusProtocol.Controls.Add(this.numericUpDownDeviceID);
@@ -1376,6 +1379,13 @@ namespace UI01 {
             this.buttonSettingApply.Name = "buttonSettingApply";
             this.buttonSettingApply.UseVisualStyleBackColor = true;
             this.buttonSettingApply.Click += new System.EventHandler(this.buttonSettingApply_Click);
+            // 
+            // buttonRecall
+            // 
+            resources.ApplyResources(this.buttonRecall, "buttonRecall");
+            this.buttonRecall.Name = "buttonRecall";
+            this.buttonRecall.UseVisualStyleBackColor = true;
+            this.buttonRecall.Click += new System.EventHandler(this.buttonRecall_Click);
             // 
             // label27
             // 
@@ -1855,6 +1865,7 @@ namespace UI01 {
             this.groupBox6.Controls.Add(this.button_Flash_Write_Protection);
             this.groupBox6.Controls.Add(this.button_Re_Operation);
             this.groupBox6.Controls.Add(this.button_Write_Data);
+            this.groupBox6.Controls.Add(this.buttonResetCalib);
             this.groupBox6.Controls.Add(this.OriginalDataGrid);
             resources.ApplyResources(this.groupBox6, "groupBox6");
             this.groupBox6.Name = "groupBox6";
@@ -1949,6 +1960,13 @@ namespace UI01 {
             this.button_Write_Data.Name = "button_Write_Data";
             this.button_Write_Data.UseVisualStyleBackColor = true;
             this.button_Write_Data.Click += new System.EventHandler(this.button_Write_Data_Click);
+            // 
+            // buttonResetCalib
+            // 
+            resources.ApplyResources(this.buttonResetCalib, "buttonResetCalib");
+            this.buttonResetCalib.Name = "buttonResetCalib";
+            this.buttonResetCalib.UseVisualStyleBackColor = true;
+            this.buttonResetCalib.Click += new System.EventHandler(this.buttonResetCalib_Click);
             // 
             // OriginalDataGrid
             // 
@@ -2450,6 +2468,7 @@ namespace UI01 {
         private System.Windows.Forms.ComboBox comboBoxDeviceFrameType;
         private System.Windows.Forms.ComboBox comboBoxDeviceBaudRate;
         private System.Windows.Forms.Button buttonSettingApply;
+        private System.Windows.Forms.Button buttonRecall;
         private System.Windows.Forms.Label label27;
         private System.Windows.Forms.Label label25;
         private System.Windows.Forms.NumericUpDown numericUpDownDeviceID;
@@ -2527,6 +2546,7 @@ namespace UI01 {
         private SwitchButton button_Flash_Write_Protection;
         private PressButtonEx button_Re_Operation;
         private System.Windows.Forms.Button button_Write_Data;
+        private System.Windows.Forms.Button buttonResetCalib;
         private System.Windows.Forms.DataGridView OriginalDataGrid;
         private System.Windows.Forms.GroupBox groupBoxFatCalibTemp;
         private PressButtonEx button_Offset_Point;
