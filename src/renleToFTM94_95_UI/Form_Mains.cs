@@ -248,7 +248,7 @@ namespace UI01 {
         private void button_Flash_Write_Protection_Click(object sender, EventArgs e) {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
-                if (button_Flash_Write_Protection.ActiveState) {
+                if (!button_Flash_Write_Protection.ActiveState) {
                     if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)33925)) { //Unlock
                         need_reboot = true;
                     } else {
@@ -283,7 +283,7 @@ namespace UI01 {
         private void button_Flash_Write_Protection_User_Click(object sender, EventArgs e) {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
-                if (button_Flash_Write_Protection_User.ActiveState) {
+                if (!button_Flash_Write_Protection_User.ActiveState) {
                     if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)33925)) { //Unlock
                         need_reboot = true;
                     } else {
