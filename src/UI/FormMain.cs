@@ -260,12 +260,12 @@ namespace UI01
                     UInt16_To_Char[2 * UInt16_i + 1] = (byte)(set[UInt16_i] >> 8);
                     if (UInt16_To_Char[2 * UInt16_i] == 0x00)
                     {
-                        len = 2 * UInt16_i + 1;
+                        len = 2 * UInt16_i;
                         break;
                     }
                     else if (UInt16_To_Char[2 * UInt16_i + 1] == 0x00)
                     {
-                        len = 2 * UInt16_i + 2;
+                        len = 2 * UInt16_i + 1;
                         break;
                     }
                 }
@@ -296,12 +296,12 @@ namespace UI01
                     UInt16_To_Char[2 * UInt16_i + 1] = (byte)(set[UInt16_i] >> 8);
                     if (UInt16_To_Char[2 * UInt16_i] == 0x00)
                     {
-                        len = 2 * UInt16_i + 1;
+                        len = 2 * UInt16_i;
                         break;
                     }
                     else if (UInt16_To_Char[2 * UInt16_i + 1] == 0x00)
                     {
-                        len = 2 * UInt16_i + 2;
+                        len = 2 * UInt16_i + 1;
                         break;
                     }
                 }
