@@ -113,8 +113,8 @@ namespace UI01
                 {
                     if (data_max < 0)
                     {
-                        chart1.ChartAreas[0].AxisY.Maximum = Math.Round(data_max, 2) - 0.1;
-                        chart1.ChartAreas[0].AxisY.Minimum = Math.Round(data_min, 2) + 0.1;
+                        chart1.ChartAreas[0].AxisY.Maximum = Math.Round(data_max, 2) + 0.1;
+                        chart1.ChartAreas[0].AxisY.Minimum = Math.Round(data_min, 2) - 0.1;
                     }
                     else
                     {
