@@ -145,6 +145,7 @@ namespace UI01
                     // check button
                     textBoxFLstd.Enabled = false;
                     buttonWrite_Interpolation.Enabled = false;
+                    buttonWrite_Interpolation_Click(sender, e);
                     textBoxFLstd.Enabled = true;
                     buttonWrite_Interpolation.Enabled = true;
                 }

@@ -485,7 +485,7 @@ namespace FTMDevice
             reg[135] = 19981;
             reg[136] = 1000;
             SetShorts(138, 10000, 0);         // upper / lower calibration temperature x100
-            SetFloat(150, 10.0f);             // OUT2 full-scale voltage
+            SetFloat(150, 0.1f);              // OUT2 full-scale voltage / 100 (the program shows it x100)
             reg[154] = 0;                     // OUT1 unit m/s
             reg[156] = 6;                     // OUT2 unit °C
             reg[158] = 0x0010;                // component id 1, not in manufacturing mode
