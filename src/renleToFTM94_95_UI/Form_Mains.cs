@@ -558,9 +558,7 @@ namespace UI01 {
                 ++plot_data_counter;
             }
             for (int i = 0; i < 2; ++i) {
-                if (!float.IsNaN(values[i])) {
-                    chart1.Series[i].Points.AddXY(now, values[i]);
-                }
+                chart1.Series[i].Points.AddXY(now, values[i]);
             }
             if (LogEnable) {
                 bool log_this_time = true;
