@@ -90,22 +90,6 @@ namespace UI01
                     numericUpDownSwitchLower2.Value = Convert.ToDecimal(Convert.ToSingle(OutputCfg[1].lowerPoint) / 10.0f);
                     numericUpDownLevelUpper2.Value = Convert.ToDecimal(Convert.ToSingle(OutputCfg[1].upperLevel) / 10.0f);
                     numericUpDownLevelLower2.Value = Convert.ToDecimal(Convert.ToSingle(OutputCfg[1].lowerLevel) / 10.0f);
-                    Int16 lower_limit, upper_limit;
-                    if (radioButtonVolt2.Checked)
-                    {
-                        lower_limit = voltage_ranges_min[comboBoxAnalogRange2.SelectedIndex];
-                        upper_limit = voltage_ranges_max[comboBoxAnalogRange2.SelectedIndex];
-                    }
-                    else
-                    {
-                        lower_limit = current_ranges_min[comboBoxAnalogRange2.SelectedIndex];
-                        upper_limit = current_ranges_max[comboBoxAnalogRange2.SelectedIndex];
-                    }
-
-                    numericUpDownLevelUpper2.Maximum = Convert.ToDecimal(upper_limit);
-                    numericUpDownLevelUpper2.Minimum = Convert.ToDecimal(lower_limit);
-                    numericUpDownLevelLower2.Maximum = Convert.ToDecimal(upper_limit);
-                    numericUpDownLevelLower2.Minimum = Convert.ToDecimal(lower_limit);
                 }
                 else
                 {
