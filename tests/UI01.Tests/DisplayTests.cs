@@ -61,7 +61,8 @@ namespace UI01.Tests
                 Tick(rig, 1);
                 int points = out2.Points.Count;
                 Tick(rig, 1);
-                Assert.Equal(points, out2.Points.Count);
+                Assert.Equal(points + 1, out2.Points.Count);
+                Assert.True(out2.Points[points].IsEmpty);
                 Assert.False(out2.Enabled);
                 Assert.Equal(" N/A", rig.Get<Label>("labelQuantity2").Text);
                 Assert.Equal("N/A", rig.Get<Label>("labelValue2").Text);
