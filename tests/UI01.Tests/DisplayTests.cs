@@ -8,14 +8,6 @@ namespace UI01.Tests
 {
     public class DisplayTests
     {
-        private static void Tick(Rig rig, int times)
-        {
-            for (int i = 0; i < times; i++)
-            {
-                rig.Call("timerDisplay_Tick", null, EventArgs.Empty);
-            }
-        }
-
         private static void Near(float expected, string text)
         {
             Assert.InRange(float.Parse(text) - expected, -0.15f, 0.15f);
@@ -33,9 +25,9 @@ namespace UI01.Tests
                 rig.Get<TrackBar>("trackBar_XZoom").Value = 0;
                 Assert.Equal("10 Seconds", rig.Get<Label>("label_XZoom").Text);
                 Assert.Equal(20, x.ScaleView.Size);
-                Tick(rig, 1);
+                rig.Tick(1);
                 int points = chart.Series[0].Points.Count;
-                Tick(rig, 21);
+                rig.Tick(21);
                 Assert.Equal(points + 21, chart.Series[0].Points.Count);
                 Assert.Equal(points + 21, chart.Series[1].Points.Count);
                 Assert.Equal(21, x.ScaleView.Position);
@@ -58,9 +50,9 @@ namespace UI01.Tests
                 rig.Call("openToolStripMenuItem_Click", null, EventArgs.Empty);
                 rig.Get<Timer>("timerDisplay").Stop();
                 Series out2 = rig.Get<Chart>("chart1").Series[1];
-                Tick(rig, 1);
+                rig.Tick(1);
                 int points = out2.Points.Count;
-                Tick(rig, 1);
+                rig.Tick(1);
                 Assert.Equal(points + 1, out2.Points.Count);
                 Assert.True(out2.Points[points].IsEmpty);
                 Assert.False(out2.Enabled);
@@ -88,7 +80,7 @@ namespace UI01.Tests
                     rig.WriteFloat(446, offset);
                     Rig.Wait(600);
                     rig.Set("FirstEntry", true);
-                    Tick(rig, 2);
+                    rig.Tick(2);
                     double[] values = out1.Points.Select(p => p.YValues[0]).ToArray();
                     Assert.Equal(Math.Round(values.Max(), 2) + 0.1, y.Maximum, 6);
                     Assert.Equal(Math.Round(values.Min(), 2) - 0.1, y.Minimum, 6);
@@ -97,7 +89,7 @@ namespace UI01.Tests
 
                 // auto scale: negative data down to a multiple of 5
                 zoom.Value = 1;
-                Tick(rig, 1);
+                rig.Tick(1);
                 Assert.Equal((int)(out1.Points.Min(p => p.YValues[0]) / 5 - 1) * 5, y.Minimum);
 
                 // manual: the two fields set the axis, a tick leaves it
@@ -105,7 +97,7 @@ namespace UI01.Tests
                 Assert.True(max.Enabled);
                 max.Value = 50;
                 min.Value = 10;
-                Tick(rig, 1);
+                rig.Tick(1);
                 Assert.Equal(50, y.Maximum);
                 Assert.Equal(10, y.Minimum);
                 Assert.Equal(4, y.Interval);
@@ -141,7 +133,7 @@ namespace UI01.Tests
                 Assert.Equal(7, rig.Reg(156));
                 Assert.Equal(1, rig.Reg(112));
                 Rig.Wait(600);
-                Tick(rig, 1);
+                rig.Tick(1);
                 Near(rig.Float(4) * 3.28084f, rig.Get<Label>("labelValue1").Text);
                 Near(rig.Float(2), rig.Get<Label>("labelValue2").Text);
             }

@@ -9,25 +9,16 @@ namespace UI01.Tests
 {
     public class ExportLogTests
     {
-        private static void Tick(Rig rig, int n)
-        {
-            rig.Get<Timer>("timerDisplay").Stop();
-            for (int i = 0; i < n; i++)
-            {
-                rig.Call("timerDisplay_Tick", null, EventArgs.Empty);
-            }
-        }
-
         [Fact]
         public void ClearExportLog_RestartsChartWritesCsvAndAveragedLog()
         {
             using (Rig rig = new Rig())
             {
                 Chart chart = rig.Get<Chart>("chart1");
-                Tick(rig, 3);
+                rig.Tick(3);
                 Assert.Equal(3, chart.Series[0].Points.Count);
                 rig.Click("buttonClear");
-                Tick(rig, 2);
+                rig.Tick(2);
                 Assert.Equal(2, chart.Series[0].Points.Count);
                 Assert.Equal(2, chart.Series[1].Points.Count);
 
@@ -74,7 +65,7 @@ namespace UI01.Tests
                 rig.Write(112, 2);
                 Rig.Wait(600);
                 rig.Click("buttonClear");
-                Tick(rig, 2);
+                rig.Tick(2);
                 string csv = Path.Combine(rig.Folder, "chart.csv");
                 rig.Call("plot_export_creat_file", csv);
                 string[] lines = File.ReadAllLines(csv);

@@ -52,11 +52,11 @@ namespace UI01.Tests
                 rig.Write(134, 1);
                 rig.Write(137, 9);
                 rig.Write(41140, 300);
-                FactoryTests.Press(rig, "button_Lower_Point", 1);
+                rig.Press("button_Lower_Point", 1);
                 Assert.Equal(new ushort[] { 38556, 19981, 1000, 0, 0 },
                              new[] { rig.Reg(134), rig.Reg(135), rig.Reg(136), rig.Reg(137), rig.Reg(41140) });
                 rig.Write(41140, 300);
-                FactoryTests.Press(rig, "button_Offset_Point", 1);
+                rig.Press("button_Offset_Point", 1);
                 Assert.Equal(0, rig.Reg(41140));
             }
         }
@@ -69,11 +69,11 @@ namespace UI01.Tests
                 rig.WriteFloat(446, 0.5f);
                 rig.Tab(5);
                 Assert.Equal("1", rig.Get<TextBox>("textBox_Tcomp_K").Text);
-                FactoryTests.Switch(rig, "button_Tcomp_Enable");
+                rig.Switch("button_Tcomp_Enable");
                 Assert.Equal("Enable Compensation OK", rig.Status);
                 Assert.NotEqual(0, rig.Reg(160) & 0x0800);
                 Assert.True(rig.Get<Label>("label_FlowOffset_Notice").Visible);
-                FactoryTests.Switch(rig, "button_Tcomp_Enable");
+                rig.Switch("button_Tcomp_Enable");
                 Assert.Equal("Disable Compensation OK", rig.Status);
                 Assert.Equal(0, rig.Reg(160) & 0x0800);
                 Assert.False(rig.Get<Label>("label_FlowOffset_Notice").Visible);

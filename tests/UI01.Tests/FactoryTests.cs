@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Ctrl_Profile;
 using Xunit;
@@ -10,20 +9,6 @@ namespace UI01.Tests
     // Factory tab: manufacturing mode, original data, re-operation, write protection, Curr2Volt
     public class FactoryTests
     {
-        // a PressButtonEx held until it reaches that state, then released
-        public static void Press(Rig rig, string button, int state)
-        {
-            typeof(FormMain.PressButtonEx).GetField("StateNow", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(rig.Get<FormMain.PressButtonEx>(button), state);
-            rig.Click(button);
-        }
-
-        public static void Switch(Rig rig, string button)
-        {
-            rig.Get<Button>(button).PerformClick();
-            Application.DoEvents();
-        }
-
         private static string Cell(Rig rig, int row, int col)
         {
             return (string)rig.Get<DataGridView>("OriginalDataGrid").Rows[row].Cells[col].Value;
@@ -127,13 +112,13 @@ namespace UI01.Tests
             using (Rig rig = new Rig(factory: true))
             {
                 rig.Tab(5);
-                Press(rig, "button_Re_Operation", 0);
+                rig.Press("button_Re_Operation", 0);
                 Assert.Equal("Re Calibration OK", rig.Status);
-                Press(rig, "button_Re_Operation", 1);
+                rig.Press("button_Re_Operation", 1);
                 Assert.Equal("Reset Max Flow Velocity OK", rig.Status);
                 Assert.Equal(0, rig.Reg(444));
                 rig.Get<TextBox>("textBox_Tcomp_K").Text = "35";
-                Press(rig, "button_Re_Operation", 2);
+                rig.Press("button_Re_Operation", 2);
                 Assert.Equal("Set Max Flow Velocity OK", rig.Status);
                 Assert.Equal(35, rig.Reg(444));
             }
@@ -146,13 +131,13 @@ namespace UI01.Tests
             {
                 rig.Tab(5);
                 rig.Get<TextBox>("textBox_Tcomp_K").Text = "abc";
-                Press(rig, "button_Re_Operation", 2);
+                rig.Press("button_Re_Operation", 2);
                 Assert.Equal("Invalid Max Flow Velocity", rig.Status);
 
                 rig.Write(160, 0); // no temperature compensation: its group is hidden
                 rig.Tab(0);
                 rig.Tab(5);
-                Press(rig, "button_Re_Operation", 2);
+                rig.Press("button_Re_Operation", 2);
                 Assert.Equal("Function Is Not Support", rig.Status);
                 Assert.Equal("Invalid Input|OK", rig.Dialogs.Last());
                 Assert.Equal(20, rig.Reg(444));
@@ -174,7 +159,7 @@ namespace UI01.Tests
             using (Rig rig = new Rig(factory: true))
             {
                 rig.Tab(5);
-                Switch(rig, "button_Flash_Write_Protection");
+                rig.Switch("button_Flash_Write_Protection");
                 Assert.NotEqual(0, rig.Reg(160) & 0x2000);
                 Assert.Equal("UI restart in 9 seconds", rig.Get<Label>("label_Restart_Counter").Text);
                 Assert.False(rig.Get<TabControl>("tabControlMain").Enabled);
@@ -188,7 +173,7 @@ namespace UI01.Tests
 
                 rig.Tab(2);
                 Assert.True(rig.Get<FormMain.SwitchButton>("button_Flash_Write_Protection_User").ActiveState);
-                Switch(rig, "button_Flash_Write_Protection_User");
+                rig.Switch("button_Flash_Write_Protection_User");
                 Assert.Equal(0, rig.Reg(160) & 0x2000);
                 Assert.False(rig.Get<FormMain.SwitchButton>("button_Flash_Write_Protection").ActiveState);
                 Countdown(rig);
@@ -216,7 +201,7 @@ namespace UI01.Tests
             using (Rig rig = new Rig(factory: true))
             {
                 rig.Tab(5);
-                Switch(rig, "button_Curr2Volt_Enable");
+                rig.Switch("button_Curr2Volt_Enable");
                 Assert.Equal(1, rig.Reg(82));
                 Assert.False(rig.Get<Button>("buttonCh1Volt").Visible);
                 rig.Tab(1);

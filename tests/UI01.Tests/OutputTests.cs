@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Ctrl_Profile;
@@ -23,12 +22,11 @@ namespace UI01.Tests
             return rig.Get<NumericUpDown>("numericUpDown" + name);
         }
 
-        // answers the message boxes with result; their texts go to said
-        private static void Answer(Rig rig, DialogResult result, List<string> said)
+        // answers the message boxes with result
+        private static void Answer(Rig rig, DialogResult result)
         {
             rig.OnDialog = f =>
             {
-                said.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 f.DialogResult = result;
                 f.Close();
             };
@@ -64,10 +62,9 @@ namespace UI01.Tests
                 Assert.Equal(6, rig.Reg(154));
                 Assert.True(rig.Get<bool>("QuantityChange"));
 
-                List<string> said = new List<string>();
-                Answer(rig, DialogResult.OK, said);
+                Answer(rig, DialogResult.OK);
                 rig.Tab(0);
-                Assert.Equal(new[] { "Chart will be redraw." }, said);
+                Assert.Equal(new[] { "Chart will be redraw." }, rig.Messages);
                 Assert.Equal("OUT1 Temperature", rig.Get<Chart>("chart1").Series[0].Name);
                 Assert.False(rig.Get<bool>("QuantityChange"));
 
@@ -93,21 +90,20 @@ namespace UI01.Tests
                 Assert.True(Num(rig, "SwitchUpper1").Enabled);
                 Assert.False(Num(rig, "AnalogUpper1").Enabled);
                 short[] before = Regs(82);
-                List<string> said = new List<string>();
 
                 Num(rig, "SwitchUpper1").Value = 10;
-                Answer(rig, DialogResult.OK, said);
+                Answer(rig, DialogResult.OK);
                 rig.Click("buttonOutputApply1");
-                Assert.Equal("Invalid Alarm Point (Must Upper > Lower), Setting Not Written", said.Last());
+                Assert.Equal("Invalid Alarm Point (Must Upper > Lower), Setting Not Written", rig.Messages.Last());
                 Assert.Equal(before, Regs(82));
 
                 // beyond the flow range 0..200: No keeps the device as it was, Yes writes
                 Num(rig, "SwitchUpper1").Value = 300;
-                Answer(rig, DialogResult.No, said);
+                Answer(rig, DialogResult.No);
                 rig.Click("buttonOutputApply1");
-                Assert.Equal("Upper Alarm Point Out of Range, Continue?", said.Last());
+                Assert.Equal("Upper Alarm Point Out of Range, Continue?", rig.Messages.Last());
                 Assert.Equal(before, Regs(82));
-                Answer(rig, DialogResult.Yes, said);
+                Answer(rig, DialogResult.Yes);
                 rig.Click("buttonOutputApply1");
                 Assert.Equal(3000, Regs(82)[9]);
 

@@ -19,6 +19,8 @@ namespace UI01.Tests
         public FormMain Form;
         // texts of the message boxes and dialogs closed by the rig
         public readonly List<string> Dialogs = new List<string>();
+        // message box texts (Mono keeps them in a field of its message box form)
+        public readonly List<string> Messages = new List<string>();
         // what to do with a modal dialog: default closes it
         public Action<Form> OnDialog;
         private Process socat, device;
@@ -112,6 +114,11 @@ namespace UI01.Tests
                     continue;
                 }
                 Dialogs.Add(DialogText(open));
+                FieldInfo message = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (message != null)
+                {
+                    Messages.Add((string)message.GetValue(open));
+                }
                 if (OnDialog != null)
                 {
                     OnDialog(open);
@@ -170,6 +177,31 @@ namespace UI01.Tests
         public void Click(string button)
         {
             Call(button + "_Click", null, EventArgs.Empty);
+        }
+
+        // a PressButtonEx held until it reaches that state, then released
+        public void Press(string button, int state)
+        {
+            typeof(FormMain.PressButtonEx).GetField("StateNow", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(Get<FormMain.PressButtonEx>(button), state);
+            Click(button);
+        }
+
+        // a SwitchButton clicked as a user does: its state flips before the handler runs
+        public void Switch(string button)
+        {
+            Get<Button>(button).PerformClick();
+            Application.DoEvents();
+        }
+
+        // display polling ticks, run by hand with the timer stopped
+        public void Tick(int times)
+        {
+            Get<System.Windows.Forms.Timer>("timerDisplay").Stop();
+            for (int i = 0; i < times; i++)
+            {
+                Call("timerDisplay_Tick", null, EventArgs.Empty);
+            }
         }
 
         public void Tab(int index)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Ctrl_Profile;
 using Xunit;
@@ -18,16 +17,11 @@ namespace UI01.Tests
             rig.Get<NumericUpDown>(box).Value = value;
         }
 
-        // texts of the message boxes shown from now on (Mono keeps the text in a field)
+        // texts of the message boxes shown from now on
         private static List<string> Messages(Rig rig)
         {
-            List<string> texts = new List<string>();
-            rig.OnDialog = f =>
-            {
-                texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                f.Close();
-            };
-            return texts;
+            rig.Messages.Clear();
+            return rig.Messages;
         }
 
         [Fact]
@@ -89,9 +83,7 @@ namespace UI01.Tests
                 Assert.Equal(new[] { 0.5f, 1.5f, 0.2f, 1.1f },
                              new[] { rig.Float(446), rig.Float(448), rig.Float(40984), rig.Float(470) });
 
-                Control apply = rig.Get<Control>("buttonParameterAdj_Apply");
-                apply.GetType().GetField("StateNow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apply, 1);
-                rig.Click("buttonParameterAdj_Apply");
+                rig.Press("buttonParameterAdj_Apply", 1);
                 Assert.Equal("Write Flow Offset Parameter", rig.Status);
                 Assert.Equal(0f, rig.Float(446));
                 Assert.Equal(1.5f, rig.Float(448));
