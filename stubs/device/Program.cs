@@ -173,6 +173,7 @@ namespace FTMDevice
                 }
                 int address = (frame[2] << 8) | frame[3];
                 int value = (frame[4] << 8) | frame[5];
+                ushort component = (ushort)(reg[158] & 0x00F0); // bits 4-7 of 158, the component id, are read-only
                 if (function == 3)
                 {
                     if (value < 1 || value > 125)
@@ -194,7 +195,7 @@ namespace FTMDevice
                 if (function == 6)
                 {
                     reg[address] = (ushort)value;
-                    AfterWrite(address, 1);
+                    AfterWrite(address, 1, component);
                     return Finish(new List<byte>(frame).GetRange(0, 6));
                 }
                 if (function == 16)
@@ -211,7 +212,7 @@ namespace FTMDevice
                     {
                         reg[address + i] = (ushort)((frame[7 + 2 * i] << 8) | frame[8 + 2 * i]);
                     }
-                    AfterWrite(address, value);
+                    AfterWrite(address, value, component);
                     return Finish(new List<byte>(frame).GetRange(0, 6));
                 }
                 return ErrorAnswer(id, function, 1);
@@ -230,9 +231,15 @@ namespace FTMDevice
             return -1;
         }
 
-        private static void AfterWrite(int address, int count)
+        private static void AfterWrite(int address, int count, ushort component)
         {
             int end = address + count;
+            reg[158] = (ushort)((reg[158] & 0xFF0F) | component);
+            if (address <= 471 && end > 470)
+            {
+                reg[40996] = reg[470]; // span K is written at 470, read at 40996
+                reg[40997] = reg[471];
+            }
             if (address <= 41135 && end > 41134)
             {
                 reg[41131] = reg[41134]; // the calib unit factor is written at 41134, held at 41131

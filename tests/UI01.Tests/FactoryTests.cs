@@ -35,9 +35,11 @@ namespace UI01.Tests
 
                 rig.Click("buttonMNF_Done");
                 Assert.Equal(1, ctrl.unitTargetStationID);
-                Assert.Equal(0, rig.Reg(158));
+                Assert.Equal(0, rig.Reg(158) & 1);
                 Assert.True(rig.Get<Button>("buttonSET_MNF_Mode").Visible);
                 Assert.False(rig.Get<Button>("buttonMNF_Done").Visible);
+                rig.Tab(4);
+                Assert.Equal("1", rig.Get<Label>("labelCompIDValue").Text);
             }
         }
 

@@ -16,7 +16,6 @@ namespace UI01.Tests
                 rig.Write(74, 0xBEEF);
                 rig.Write(637, (3 << 8) | 9);
                 rig.Write(454, 0x0A03);
-                rig.Write(158, 0x0050);
                 rig.Tab(4);
                 // the strings keep the device's trailing '\0'
                 string[] labels = { "labelInfo_ModelName", "labelInfo_FwVer", "labelInfo_SerialNo", "labelInfo_FwChkSum",
@@ -25,7 +24,7 @@ namespace UI01.Tests
                                     "labelInfo_OUT1_Voltage", "labelInfo_OUT1_Current", "labelInfo_OUT2_Voltage", "labelInfo_OUT2_Current",
                                     "labelCompIDValue", "labelVersionHwAsm" };
                 Assert.Equal(new[] { "FTM94", "1.0.2", "FTM9420260117", "BEEF", "2026-03-09", "1.5", "-0.5",
-                                     "0.0", "20.0", "0.0", "100.0", "10.00", "20.00", "10.00", "20.00", "5", "3, A" },
+                                     "0.0", "20.0", "0.0", "100.0", "10.00", "20.00", "10.00", "20.00", "1", "3, A" },
                              labels.Select(l => rig.Get<Label>(l).Text.TrimEnd('\0')));
             }
         }

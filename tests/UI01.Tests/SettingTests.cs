@@ -82,6 +82,9 @@ namespace UI01.Tests
                 Assert.Equal("Write Adj Parameter", rig.Status);
                 Assert.Equal(new[] { 0.5f, 1.5f, 0.2f, 1.1f },
                              new[] { rig.Float(446), rig.Float(448), rig.Float(40984), rig.Float(470) });
+                rig.Tab(0);
+                rig.Tab(2);
+                Assert.Equal("1.1000", rig.Get<TextBox>("textBox_SlopeK").Text);
 
                 rig.Press("buttonParameterAdj_Apply", 1);
                 Assert.Equal("Write Flow Offset Parameter", rig.Status);
