@@ -577,13 +577,13 @@ namespace UI01 {
 
                     }
                     ++plot_logger_data_counter_index;
-                    if (plot_logger_data_counter_index >= plot_logger_interval) {
+                    if (plot_logger_data_counter_index >= plot_logger_interval * 2) { // two display ticks a second
                         plot_logger_sw.WriteLine();
                         String data_line_str = String.Format("{0:yyyy/MM/dd HH:mm:ss}", dt);
                         plot_logger_sw.Write(data_line_str);
                         for (int i = 0; i < 2; ++i) {
                             plot_logger_sw.Write(",");
-                            double d = plot_logger_buffer[i] / plot_logger_interval;
+                            double d = plot_logger_buffer[i] / (plot_logger_interval * 2);
                             if (double.IsNaN(d)) {
                                 plot_logger_sw.Write("NaN");
                             } else {

@@ -42,7 +42,8 @@ namespace UI01.Tests
                 string log = Path.Combine(rig.Folder, "log.csv");
                 Assert.True((bool)rig.Call("plot_logger_creat_file", log));
                 rig.Set("LogEnable", true);
-                for (int i = 1; i <= 15; i++)
+                // 10 seconds: one row of 20 display ticks (500 ms each)
+                for (int i = 1; i <= 25; i++)
                 {
                     rig.Call("plot_add", new float[] { i, 10 * i, 0, 0 });
                 }
@@ -52,7 +53,7 @@ namespace UI01.Tests
                 lines = File.ReadAllLines(log);
                 Assert.Equal(2, lines.Length);
                 Assert.Equal("Time,OUT1 Flow,OUT2 Temperature", lines[0]);
-                Assert.EndsWith(",5.5,55", lines[1]);
+                Assert.EndsWith(",10.5,105", lines[1]);
             }
         }
 
@@ -76,13 +77,14 @@ namespace UI01.Tests
                 string log = Path.Combine(rig.Folder, "log.txt");
                 Assert.True((bool)rig.Call("plot_logger_creat_file", log));
                 rig.Set("LogEnable", true);
+                // one row short of a full file: its last row, then the next file
                 int max = (int)typeof(FormMain).GetField("PLOT_DATA_POINTS_MAXIMUM", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-                System.Reflection.MethodInfo add = typeof(FormMain).GetMethod("plot_add", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                for (int i = 0; i <= max; i++)
+                rig.Set("plot_logger_data_counter", max - 1);
+                for (int i = 0; i < 4; i++)
                 {
-                    add.Invoke(rig.Form, new object[] { new float[] { 1, float.NaN, 0, 0 } });
+                    rig.Call("plot_add", new float[] { 1, float.NaN, 0, 0 });
                 }
-                Assert.Equal(max + 1, File.ReadLines(log).Count());
+                Assert.Equal(2, File.ReadLines(log).Count());
                 Assert.EndsWith(",1,NaN", File.ReadLines(log).Last());
                 rig.Click("button_Log");
                 Assert.Equal(new[] { "Time,OUT1 Flow,OUT2 Temperature" }, File.ReadAllLines(Path.Combine(rig.Folder, "log_002.txt")).Take(1));
