@@ -116,7 +116,7 @@ namespace UI01
                     }
                     output2_read_config();
                     legagy_comboBoxQuantity[1] = OutputCfg[1].phyQuantity;
-                    output2_ui_enable(1, Ctrl_Profile.ctrl.unitEnableOutput2);
+                    output2_ui_enable(legagy_comboBoxQuantity[1] == 2 ? 2 : 1, Ctrl_Profile.ctrl.unitEnableOutput2);
                     if (Ctrl_Profile.ctrl.fts_read_dipswitch_status() == 0)
                     {
                         // fts loop power enable

@@ -160,9 +160,24 @@ namespace UI01.Tests
                 Num(rig, "PulseLower2").Value = 40;
                 Num(rig, "PulseUpper2").Value = 60;
                 Num(rig, "AnalogUpper2").Value = 70.5m;
+                Num(rig, "ResponseRate2").Value = 45;
                 rig.Click("buttonOutputApply2");
-                Assert.Equal(new short[] { 100, 900, -10, 150, 30, 2, 0, 40, 60, 1, 4964 }, Regs(106).Skip(1));
+                Assert.Equal(new short[] { 100, 900, -10, 150, 45, 2, 0, 40, 60, 1, 4964 }, Regs(106).Skip(1));
                 Assert.Equal(0, rig.Reg(156));
+
+                // the re-read shows the pulse layout with what was applied
+                rig.Tab(0);
+                rig.Tab(1);
+                Assert.Equal(new[] { "Pulse Unit", "Pulse Value", "Pulse Lo (ms)", "Pulse Hi (ms)" },
+                             new[] { "label15", "label16", "label17", "label54" }.Select(l => rig.Get<Label>(l).Text));
+                Assert.Equal(new[] { 40m, 60m, 70.5m, 45m }, new[] { Num(rig, "PulseLower2").Value, Num(rig, "PulseUpper2").Value,
+                    Num(rig, "AnalogUpper2").Value, Num(rig, "ResponseRate2").Value });
+                rig.Get<ComboBox>("comboBoxCh2Unit_Vol").SelectedIndex = 1;
+                rig.Click("buttonOutputApply2");
+                rig.Tab(0);
+                rig.Tab(1);
+                Assert.Equal(1, rig.Reg(106));
+                Assert.Equal(1, rig.Get<ComboBox>("comboBoxCh2Unit_Vol").SelectedIndex);
             }
         }
     }

@@ -312,7 +312,7 @@ namespace UI01
                 OutputCfg[1].lowerLevel =  (short)((tmp>>16) & 0xffff);
                 OutputCfg[1].alarmMode = 0;
                 OutputCfg[1].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legagy_comboBoxQuantity[1]);
-                numericUpDownResponseRate2.Value = (Decimal)OutputCfg[1].responseRate;
+                OutputCfg[1].responseRate = (short)numericUpDownResponseRate2.Value;
                 OutputCfg[1].voltageOrCunnent = (short)comboBoxCh2Unit_Vol.SelectedIndex;
             }
             else
