@@ -170,9 +170,9 @@ namespace UI01
         {
             if (Ctrl_Profile.ctrl.fts_factory_unlock() == true) // 先解鎖
             {
-                if (textBoxFLstd.Text != "")
+                if (float.TryParse(textBoxFLstd.Text, out float flstd) && flstd >= 0 && flstd * 100 <= UInt16.MaxValue)
                 {
-                    UInt16 st_point = Convert.ToUInt16((UInt16)(Convert.ToSingle(textBoxFLstd.Text) * 100));
+                    UInt16 st_point = Convert.ToUInt16((UInt16)(flstd * 100));
                     if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(2306, st_point) == true)  // 送出command
                     {
                         Ctrl_Profile.ctrl.ctrlStatus = "Write Interpolation Success";
@@ -216,7 +216,8 @@ namespace UI01
         }
         private void dataGridViewInterpolation_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            InterpolationIndex = e.RowIndex;
+            if (e.RowIndex >= 0)
+                InterpolationIndex = e.RowIndex;
         }
         private void buttonInterpolation_Delete_Click(object sender, EventArgs e)
         {

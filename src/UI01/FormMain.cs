@@ -70,7 +70,7 @@ namespace UI01
                     using (System.Data.DataTable dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null))
                     {
                         int Rows = dt.Rows.Count;
-                        for (int i = 1; i < Rows; i++)
+                        for (int i = 0; i < Rows; i++)
                         {
                             string table = dt.Rows[i][2].ToString().Trim();
 

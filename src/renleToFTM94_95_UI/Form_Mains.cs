@@ -219,7 +219,7 @@ namespace UI01 {
                     case 2: // Set Max Flow Velocity
                         if (groupBoxFatTempComp.Visible) {
                             float ans;
-                            if (float.TryParse(textBox_Tcomp_K.Text, out ans)) {
+                            if (float.TryParse(textBox_Tcomp_K.Text, out ans) && ans > short.MinValue - 0.5 && ans < short.MaxValue + 0.5) {
                                 short sans = Convert.ToInt16(ans);
                                 if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
                                     if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)444, sans)) {

@@ -132,9 +132,12 @@ namespace UI01.Tests
             using (Rig rig = new Rig(factory: true))
             {
                 rig.Tab(5);
-                rig.Get<TextBox>("textBox_Tcomp_K").Text = "abc";
-                rig.Press("button_Re_Operation", 2);
-                Assert.Equal("Invalid Max Flow Velocity", rig.Status);
+                foreach (string text in new[] { "abc", "40000" })
+                {
+                    rig.Get<TextBox>("textBox_Tcomp_K").Text = text;
+                    rig.Press("button_Re_Operation", 2);
+                    Assert.Equal("Invalid Max Flow Velocity", rig.Status);
+                }
 
                 rig.Write(160, 0); // no temperature compensation: its group is hidden
                 rig.Tab(0);

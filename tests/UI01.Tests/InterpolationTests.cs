@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,8 +36,19 @@ namespace UI01.Tests
                 rig.Get<TextBox>("textBoxFLstd").Text = "6";
                 rig.Click("buttonWrite_Interpolation");
                 Assert.Equal(new[] { "3.50", "6.00", "" }, Column(rig, 1).Take(3));
+                foreach (string text in new[] { "-", "-2" })
+                {
+                    rig.Get<TextBox>("textBoxFLstd").Text = text;
+                    rig.Click("buttonWrite_Interpolation");
+                    Assert.Equal(new[] { "3.50", "6.00", "" }, Column(rig, 1).Take(3));
+                }
 
                 rig.Call("dataGridViewInterpolation_CellClick", null, new DataGridViewCellEventArgs(1, 0));
+                rig.Call("dataGridViewInterpolation_CellClick", null, new DataGridViewCellEventArgs(0, -1)); // a column header
+                DataGridView grid = rig.Get<DataGridView>("dataGridViewInterpolation");
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(1, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+                Assert.Equal(new[] { "3.50", "6.00" }, Column(rig, 1).Take(2)); // the header does not sort the points
                 rig.Click("buttonInterpolation_Delete");
                 Assert.Equal("Clear Point0 Interpolation Success", rig.Status);
                 Assert.Equal(new[] { "6.00", "" }, Column(rig, 1).Take(2));

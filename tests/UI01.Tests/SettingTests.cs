@@ -42,6 +42,8 @@ namespace UI01.Tests
                 Assert.Equal(5, rig.Reg(76));
                 Assert.Equal(0, rig.Reg(77));
                 Assert.Equal("renleTo-FTM94/95-UI-20201223-1.0.2  Station 5*", rig.Form.Text);
+                rig.Click("buttonSettingApply"); // nothing changed: polling goes on
+                Assert.True(rig.Get<Timer>("timerDisplay").Enabled);
             }
         }
 

@@ -332,6 +332,10 @@ namespace UI01
                             timerDisplay.Start();
                         }
                     }
+                    else
+                    {
+                        timerDisplay.Start();
+                    }
                 }
                 else
                 {

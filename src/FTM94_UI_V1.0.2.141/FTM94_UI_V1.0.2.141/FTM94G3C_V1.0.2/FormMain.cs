@@ -408,6 +408,8 @@ namespace UI01
             dataGridViewInterpolation.RowCount = 10;
             dataGridViewInterpolation.Columns[0].Name = "FLunit (m/s)";
             dataGridViewInterpolation.Columns[1].Name = "FLstd (m/s)";
+            dataGridViewInterpolation.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
+            dataGridViewInterpolation.Columns[1].SortMode = DataGridViewColumnSortMode.NotSortable;
             for (int i = 0; i < 10; ++i)
             {
                 dataGridViewInterpolation.Rows[i].Cells[0].Value = "";
