@@ -1,7 +1,7 @@
 // Small stand-in for the chart library (System.Windows.Forms.DataVisualization.Charting),
 // written because Mono's implementation throws NotImplementedException. It holds only the
 // members the program uses. This file: the element base the library's ChartNamedElement
-// (src/UI01/ScrollPanel.cs) builds on, the named-element collections, and the small
+// (ChartNamedElement.cs) builds on, the named-element collections, and the small
 // settings objects of a chart area, an axis and a legend.
 using System.Collections.ObjectModel;
 using System.Drawing;

@@ -1,6 +1,6 @@
 // Small stand-in for the Jet OLE DB Excel provider (Microsoft.Jet.OLEDB.4.0, "Excel 8.0"), a
 // Windows component that Mono's System.Data.OleDb cannot reach; the workbook (.xls) is read and
-// written through NPOI's HSSF. It holds only the members excel_open_insert (src/UI01/FormMain.cs)
+// written through NPOI's HSSF. It holds only the members excel_open_insert (src/FormMain.ExportExcelButtons.cs)
 // calls. This file: the command, which runs the two statements the program sends:
 //   CREATE TABLE [Sheet] ([Col] VarChar, ...)  adds a sheet whose first row holds the column names;
 //   INSERT INTO [Sheet$] VALUES('a', ...)      adds a row under the sheet's last row.

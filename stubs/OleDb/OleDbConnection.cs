@@ -1,6 +1,6 @@
 // Small stand-in for the Jet OLE DB Excel provider (Microsoft.Jet.OLEDB.4.0, "Excel 8.0"), a
 // Windows component that Mono's System.Data.OleDb cannot reach; the workbook (.xls) is read and
-// written through NPOI's HSSF. It holds only the members excel_open_insert (src/UI01/FormMain.cs)
+// written through NPOI's HSSF. It holds only the members excel_open_insert (src/FormMain.ExportExcelButtons.cs)
 // calls. This file: the connection, which holds the workbook named by "Data Source=" and lists
 // its sheets. A missing file opens as an empty workbook and is written by the first command, as
 // Jet creates a new workbook.
