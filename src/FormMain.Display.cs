@@ -854,7 +854,7 @@ namespace UI01
 
                 try
                 {
-                    if (this.OutputCfg[0].voltageOrCunnent == 0)
+                    if (this.OutputCfg[0].voltageOrCurrent == 0)
                         this.radioButtonVolt1.Checked = true;
                     else
                         this.radioButtonCurr1.Checked = true;
@@ -944,7 +944,7 @@ namespace UI01
 
                     comboBoxOutGroup1.SelectedIndex = grp;
                     output_groups_index[0] = grp;
-                    legagy_comboBoxQuantity[0] = Ctrl_Profile.ctrl.quantity_mb_idx_to_sel(this.OutputCfg[0].phyQuantity);
+                    legacy_comboBoxQuantity[0] = Ctrl_Profile.ctrl.quantity_mb_idx_to_sel(this.OutputCfg[0].phyQuantity);
 
                     OutputCfg[0].phyQuantity %= 5;
 

@@ -24,15 +24,15 @@ namespace UI01
 
             int data_counter = 2;
 
-            int mutex = plot_data_counter + 2;
+            int data_end = plot_data_counter + 2;
 
-            int count2 = 0;
+            int point_index = 0;
 
-            while (data_counter < mutex)
+            while (data_counter < data_end)
             {
                 plot_export_sw.WriteLine();
 
-                string time = String.Format("{0:yyyy/MM/dd HH:mm:ss}", plot_date_time[count2]); //"YYYY-MM-DD hh:mm:ss"
+                string time = String.Format("{0:yyyy/MM/dd HH:mm:ss}", plot_date_time[point_index]); //"YYYY-MM-DD hh:mm:ss"
 
                 plot_export_sw.Write(time);
 
@@ -40,16 +40,16 @@ namespace UI01
                 {
                     plot_export_sw.Write(",");
 
-                    if (chart1.Series[i].Points[count2].IsEmpty)
+                    if (chart1.Series[i].Points[point_index].IsEmpty)
                     {
                         plot_export_sw.Write("NaN");
                     }
                     else{
-                        plot_export_sw.Write(chart1.Series[i].Points[count2].YValues[0]);
+                        plot_export_sw.Write(chart1.Series[i].Points[point_index].YValues[0]);
                     }
                 }
                 data_counter++;
-                count2++;
+                point_index++;
 			}
 			plot_export_sw.Close();
 		}
@@ -128,9 +128,9 @@ namespace UI01
 
                             string SqlInsert = "INSERT INTO [" + SheetName + "$] VALUES(" + SqlField + ")";
 
-                            using (OleDbCommand cmdCreateTable = new OleDbCommand(SqlInsert, conn))
+                            using (OleDbCommand cmdInsert = new OleDbCommand(SqlInsert, conn))
                             {
-                                cmdCreateTable.ExecuteNonQuery();
+                                cmdInsert.ExecuteNonQuery();
                             }
                         }
                     }

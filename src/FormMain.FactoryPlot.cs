@@ -218,11 +218,11 @@ namespace UI01 {
                         break;
                     case 2: // Set Max Flow Velocity
                         if (groupBoxFatTempComp.Visible) {
-                            float ans;
-                            if (float.TryParse(textBox_Tcomp_K.Text, out ans) && ans > short.MinValue - 0.5 && ans < short.MaxValue + 0.5) {
-                                short sans = Convert.ToInt16(ans);
+                            float value;
+                            if (float.TryParse(textBox_Tcomp_K.Text, out value) && value > short.MinValue - 0.5 && value < short.MaxValue + 0.5) {
+                                short max_flow = Convert.ToInt16(value);
                                 if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                                    if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)444, sans)) {
+                                    if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)444, max_flow)) {
                                         Ctrl_Profile.ctrl.ctrlStatus = "Set Max Flow Velocity OK";
                                         Modbus_Poll.modbus.modbusStatus = " ";
                                     } else {
@@ -351,8 +351,8 @@ namespace UI01 {
                 buttonCh1Volt.Visible = false;
                 if (Modbus_Poll.modbus.IsOpen()) {
                     Ctrl_Profile.ctrl.fts_read_output_config((ushort)82, ref OutputCfg[0]);
-                    if (OutputCfg[0].voltageOrCunnent == 0) {
-                        OutputCfg[0].voltageOrCunnent = 1;
+                    if (OutputCfg[0].voltageOrCurrent == 0) {
+                        OutputCfg[0].voltageOrCurrent = 1;
                         Ctrl_Profile.ctrl.fts_write_output_config((ushort)82, OutputCfg[0]);
                     }
                 }

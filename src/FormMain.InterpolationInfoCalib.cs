@@ -240,7 +240,7 @@ namespace UI01
             // read interpolation table			
             ReadInterpolationTable();
         }
-        private void ReadInforCheckSum()
+        private void ReadInfoCheckSum()
         {
             UInt16[] set = new UInt16[1];
             if (Modbus_Poll.modbus.SendFc3(Ctrl_Profile.ctrl.unitTargetStationID, 74, 1, ref set))

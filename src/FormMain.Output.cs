@@ -21,16 +21,16 @@ namespace UI01
                
                 Ctrl_Profile.ctrl.ctrlStatus = "Read OUT2 Config";
                
-                short phyQuantityValue = 0;
+                short unit = 0;
                 Modbus_Poll.modbus.ReadSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 156, ref QuantityUnit[0].Ch2_unit);
-                int dispUnit;
-                int groupSel;
+                int grp;
+                int idx;
                 output_quantity_fw_to_ui(OutputCfg[1].phyQuantity,
-                    QuantityUnit[0].Ch2_unit, out dispUnit, out groupSel);
+                    QuantityUnit[0].Ch2_unit, out grp, out idx);
                 short quantitySel;
-                output_quantity_ui_to_fw(comboBoxOutUnit2, dispUnit, out quantitySel, out phyQuantityValue);
-                this.comboBoxOutGroup2.SelectedIndex = dispUnit;
-                output_groups_index[1] = dispUnit;
+                output_quantity_ui_to_fw(comboBoxOutUnit2, grp, out quantitySel, out unit);
+                this.comboBoxOutGroup2.SelectedIndex = grp;
+                output_groups_index[1] = grp;
             }
         }
 
@@ -128,7 +128,7 @@ namespace UI01
             output2_read_config();
         }
 
-        bool outout_MeasureRangeOutSide(short value, int idx)
+        bool output_MeasureRangeOutSide(short value, int idx)
         {
             short QuantityMax;
             short QuantityMin;
@@ -178,10 +178,10 @@ namespace UI01
             Ctrl_Profile.ctrl.fts_factory_unlock();
 
             short quantitySel;
-            short phyQuantityValue;
-            output_quantity_ui_to_fw(comboBoxOutUnit1, comboBoxOutGroup1.SelectedIndex, out quantitySel, out phyQuantityValue);
+            short unit;
+            output_quantity_ui_to_fw(comboBoxOutUnit1, comboBoxOutGroup1.SelectedIndex, out quantitySel, out unit);
             this.output_groups_index[0] = this.comboBoxOutGroup1.SelectedIndex;
-            this.legagy_comboBoxQuantity[0] = quantitySel;
+            this.legacy_comboBoxQuantity[0] = quantitySel;
 
             if (checkBoxAlarmEnable1.Checked == true)
             {
@@ -190,7 +190,7 @@ namespace UI01
                     System.Windows.Forms.MessageBox.Show("Invalid Alarm Point (Must Upper > Lower), Setting Not Written", "Data Check", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if(outout_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchUpper1.Value), this.legagy_comboBoxQuantity[0]))
+                if(output_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchUpper1.Value), this.legacy_comboBoxQuantity[0]))
                 {
                     DialogResult d =  System.Windows.Forms.MessageBox.Show("Upper Alarm Point Out of Range, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (d == System.Windows.Forms.DialogResult.No)
@@ -198,7 +198,7 @@ namespace UI01
                         return;
                     }
                 }
-                if(outout_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchLower1.Value), this.legagy_comboBoxQuantity[0]))
+                if(output_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchLower1.Value), this.legacy_comboBoxQuantity[0]))
                 {
                     DialogResult d =  System.Windows.Forms.MessageBox.Show("Lower Alarm Point Out of Range, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (d == System.Windows.Forms.DialogResult.No)
@@ -209,7 +209,7 @@ namespace UI01
             }
             else
             {
-                if(outout_MeasureRangeOutSide((short)numericUpDownAnalogUpper1.Value, this.legagy_comboBoxQuantity[0]))
+                if(output_MeasureRangeOutSide((short)numericUpDownAnalogUpper1.Value, this.legacy_comboBoxQuantity[0]))
                 {
                     DialogResult d =  System.Windows.Forms.MessageBox.Show("Upper Measure Range Out of  Support, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (d == System.Windows.Forms.DialogResult.No)
@@ -217,7 +217,7 @@ namespace UI01
                         return;
                     }
                 }
-                if(outout_MeasureRangeOutSide((short)numericUpDownAnalogLower1.Value, this.legagy_comboBoxQuantity[0]))
+                if(output_MeasureRangeOutSide((short)numericUpDownAnalogLower1.Value, this.legacy_comboBoxQuantity[0]))
                 {
                     DialogResult d =  System.Windows.Forms.MessageBox.Show("Lower Measure Range Out of Support, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (d == System.Windows.Forms.DialogResult.No)
@@ -227,7 +227,7 @@ namespace UI01
                 }
             }
 
-            if (OutputCfg[0].phyQuantity != this.legagy_comboBoxQuantity[0] || QuantityUnit[0].Ch1_unit != phyQuantityValue)
+            if (OutputCfg[0].phyQuantity != this.legacy_comboBoxQuantity[0] || QuantityUnit[0].Ch1_unit != unit)
             {
                 this.QuantityChange = true;
             }
@@ -246,10 +246,10 @@ namespace UI01
                 OutputCfg[0].upperMeasureRange = (short)numericUpDownAnalogUpper1.Value;
                 OutputCfg[0].lowerMeasureRange = (short)numericUpDownAnalogLower1.Value;
             }
-            OutputCfg[0].voltageOrCunnent = (radioButtonVolt1.Checked == true) ? (short)0 : (short)1;
+            OutputCfg[0].voltageOrCurrent = (radioButtonVolt1.Checked == true) ? (short)0 : (short)1;
             OutputCfg[0].upperOutRange = output_ui_to_analogOutRange(true, 1);
             OutputCfg[0].lowerOutRange = output_ui_to_analogOutRange(false, 1);
-            OutputCfg[0].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legagy_comboBoxQuantity[0]);
+            OutputCfg[0].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legacy_comboBoxQuantity[0]);
             OutputCfg[0].responseRate = (short)numericUpDownResponseRate1.Value;
 
             OutputCfg[0].alarmMode = (checkBoxAlarmEnable1.Checked == true) ? (short)1 : (short)0;
@@ -267,9 +267,9 @@ namespace UI01
             
             if (Ctrl_Profile.ctrl.fts_write_output_config(82, OutputCfg[0]))
             {
-                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 154, phyQuantityValue) == true)
+                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 154, unit) == true)
                 {
-                    QuantityUnit[0].Ch1_unit = phyQuantityValue;
+                    QuantityUnit[0].Ch1_unit = unit;
                     Ctrl_Profile.ctrl.ctrlStatus = "Write OUT1 Config";
                 }
                 else
@@ -298,12 +298,12 @@ namespace UI01
             Ctrl_Profile.ctrl.fts_factory_unlock();
             
             short quantitySel;
-            short phyQuantityValue;
-            output_quantity_ui_to_fw(comboBoxOutUnit2, comboBoxOutGroup2.SelectedIndex, out quantitySel, out phyQuantityValue);
+            short unit;
+            output_quantity_ui_to_fw(comboBoxOutUnit2, comboBoxOutGroup2.SelectedIndex, out quantitySel, out unit);
            
             this.output_groups_index[1] = this.comboBoxOutGroup2.SelectedIndex;
-            this.legagy_comboBoxQuantity[1] = quantitySel;
-            if (this.legagy_comboBoxQuantity[1] == 2)
+            this.legacy_comboBoxQuantity[1] = quantitySel;
+            if (this.legacy_comboBoxQuantity[1] == 2)
             {
                 OutputCfg[1].upperPoint = (short)numericUpDownPulseUpper2.Value;
                 OutputCfg[1].lowerPoint = (short)numericUpDownPulseLower2.Value;
@@ -311,9 +311,9 @@ namespace UI01
                 OutputCfg[1].upperLevel =  (short)(tmp & 0xffff);
                 OutputCfg[1].lowerLevel =  (short)((tmp>>16) & 0xffff);
                 OutputCfg[1].alarmMode = 0;
-                OutputCfg[1].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legagy_comboBoxQuantity[1]);
+                OutputCfg[1].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legacy_comboBoxQuantity[1]);
                 OutputCfg[1].responseRate = (short)numericUpDownResponseRate2.Value;
-                OutputCfg[1].voltageOrCunnent = (short)comboBoxCh2Unit_Vol.SelectedIndex;
+                OutputCfg[1].voltageOrCurrent = (short)comboBoxCh2Unit_Vol.SelectedIndex;
             }
             else
             {
@@ -324,7 +324,7 @@ namespace UI01
                         System.Windows.Forms.MessageBox.Show("Invalid Alarm Point (Must Upper > Lower), Setting Not Written", "Data Check", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    if(outout_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchUpper2.Value), this.legagy_comboBoxQuantity[1]))
+                    if(output_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchUpper2.Value), this.legacy_comboBoxQuantity[1]))
                     {
                         DialogResult d =  System.Windows.Forms.MessageBox.Show("Upper Alarm Point Out of Range, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (d == System.Windows.Forms.DialogResult.No)
@@ -332,7 +332,7 @@ namespace UI01
                             return;
                         }
                     }
-                    if(outout_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchLower2.Value), this.legagy_comboBoxQuantity[1]))
+                    if(output_MeasureRangeOutSide(Convert.ToInt16(numericUpDownSwitchLower2.Value), this.legacy_comboBoxQuantity[1]))
                     {
                         DialogResult d =  System.Windows.Forms.MessageBox.Show("Lower Alarm Point Out of Range, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (d == System.Windows.Forms.DialogResult.No)
@@ -343,7 +343,7 @@ namespace UI01
                 }
                 else
                 {
-                    if(outout_MeasureRangeOutSide((short)numericUpDownAnalogUpper2.Value, this.legagy_comboBoxQuantity[1]))
+                    if(output_MeasureRangeOutSide((short)numericUpDownAnalogUpper2.Value, this.legacy_comboBoxQuantity[1]))
                     {
                         DialogResult d =  System.Windows.Forms.MessageBox.Show("Upper Measure Range Out of  Support, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (d == System.Windows.Forms.DialogResult.No)
@@ -351,7 +351,7 @@ namespace UI01
                             return;
                         }
                     }
-                    if(outout_MeasureRangeOutSide((short)numericUpDownAnalogLower2.Value, this.legagy_comboBoxQuantity[1]))
+                    if(output_MeasureRangeOutSide((short)numericUpDownAnalogLower2.Value, this.legacy_comboBoxQuantity[1]))
                     {
                         DialogResult d =  System.Windows.Forms.MessageBox.Show("Lower Measure Range Out of Support, Continue?", "Data Check", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (d == System.Windows.Forms.DialogResult.No)
@@ -361,7 +361,7 @@ namespace UI01
                     }
                 }
 
-                if (OutputCfg[1].phyQuantity != this.legagy_comboBoxQuantity[1] || QuantityUnit[0].Ch2_unit != phyQuantityValue)
+                if (OutputCfg[1].phyQuantity != this.legacy_comboBoxQuantity[1] || QuantityUnit[0].Ch2_unit != unit)
                 {
                     this.QuantityChange = true;
                 }
@@ -381,10 +381,10 @@ namespace UI01
                     OutputCfg[1].upperMeasureRange = (short)numericUpDownAnalogUpper2.Value;
                     OutputCfg[1].lowerMeasureRange = (short)numericUpDownAnalogLower2.Value;
                 }
-                OutputCfg[1].voltageOrCunnent = 0;
+                OutputCfg[1].voltageOrCurrent = 0;
                 OutputCfg[1].upperOutRange = (short)numericUpDownPulseUpper2.Value;
                 OutputCfg[1].lowerOutRange = (short)numericUpDownPulseLower2.Value;
-                OutputCfg[1].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legagy_comboBoxQuantity[1]);
+                OutputCfg[1].phyQuantity = Ctrl_Profile.ctrl.quantity_sel_to_mb_idx(this.legacy_comboBoxQuantity[1]);
                 OutputCfg[1].responseRate = (short)numericUpDownResponseRate2.Value;
 
 
@@ -403,9 +403,9 @@ namespace UI01
             
             if (Ctrl_Profile.ctrl.fts_write_output_config(106, OutputCfg[1]))
             {
-                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 156, phyQuantityValue) == true)
+                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 156, unit) == true)
                 {
-                    QuantityUnit[0].Ch2_unit = phyQuantityValue;
+                    QuantityUnit[0].Ch2_unit = unit;
                     Ctrl_Profile.ctrl.ctrlStatus = "Write OUT2 Config";
                 }
                 else
@@ -424,42 +424,42 @@ namespace UI01
 
         void comboBoxAnalogRange1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short tmp1, tmp2;
+            short min, max;
             if (radioButtonVolt1.Checked)
             {
-                tmp1 = voltage_ranges_min[comboBoxAnalogRange1.SelectedIndex];
-                    tmp2 = voltage_ranges_max[comboBoxAnalogRange1.SelectedIndex];
+                min = voltage_ranges_min[comboBoxAnalogRange1.SelectedIndex];
+                    max = voltage_ranges_max[comboBoxAnalogRange1.SelectedIndex];
             }
             else
             {
-                tmp1 = current_ranges_min[comboBoxAnalogRange1.SelectedIndex];
-                tmp2 = current_ranges_max[comboBoxAnalogRange1.SelectedIndex];
+                min = current_ranges_min[comboBoxAnalogRange1.SelectedIndex];
+                max = current_ranges_max[comboBoxAnalogRange1.SelectedIndex];
             }
 
-            this.numericUpDownLevelUpper1.Maximum = (Decimal)tmp2;
-            this.numericUpDownLevelUpper1.Minimum = (Decimal)tmp1;
-            this.numericUpDownLevelLower1.Maximum = (Decimal)tmp2;
-            this.numericUpDownLevelLower1.Minimum = (Decimal)tmp1;
+            this.numericUpDownLevelUpper1.Maximum = (Decimal)max;
+            this.numericUpDownLevelUpper1.Minimum = (Decimal)min;
+            this.numericUpDownLevelLower1.Maximum = (Decimal)max;
+            this.numericUpDownLevelLower1.Minimum = (Decimal)min;
         }
 
         void comboBoxAnalogRange2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short tmp1, tmp2;
+            short min, max;
             if (radioButtonVolt2.Checked)
             {
-                tmp1 = voltage_ranges_min[comboBoxAnalogRange2.SelectedIndex];
-                tmp2 = voltage_ranges_max[comboBoxAnalogRange2.SelectedIndex];
+                min = voltage_ranges_min[comboBoxAnalogRange2.SelectedIndex];
+                max = voltage_ranges_max[comboBoxAnalogRange2.SelectedIndex];
             }
             else
             {
-                tmp1 = current_ranges_min[comboBoxAnalogRange2.SelectedIndex];
-                tmp2 = current_ranges_max[comboBoxAnalogRange2.SelectedIndex];
+                min = current_ranges_min[comboBoxAnalogRange2.SelectedIndex];
+                max = current_ranges_max[comboBoxAnalogRange2.SelectedIndex];
             }
 
-            this.numericUpDownLevelUpper2.Maximum = (Decimal)tmp2;
-            this.numericUpDownLevelUpper2.Minimum = (Decimal)tmp1;
-            this.numericUpDownLevelLower2.Maximum = (Decimal)tmp2;
-            this.numericUpDownLevelLower2.Minimum = (Decimal)tmp1;
+            this.numericUpDownLevelUpper2.Maximum = (Decimal)max;
+            this.numericUpDownLevelUpper2.Minimum = (Decimal)min;
+            this.numericUpDownLevelLower2.Maximum = (Decimal)max;
+            this.numericUpDownLevelLower2.Minimum = (Decimal)min;
         }
 
         void radioButtonVolt1_CheckedChanged(object sender, EventArgs e)

@@ -168,9 +168,9 @@ namespace UI01
                 numericUpDownAnalogUpper2.Value = Convert.ToDecimal(pulse) / 1000;
 
                 numericUpDownResponseRate2.Value = Convert.ToDecimal(OutputCfg[1].responseRate);
-                if (OutputCfg[1].voltageOrCunnent >= comboBoxCh2Unit_Vol.Items.Count)
-                    OutputCfg[1].voltageOrCunnent = 0;
-                comboBoxCh2Unit_Vol.SelectedIndex = OutputCfg[1].voltageOrCunnent;
+                if (OutputCfg[1].voltageOrCurrent >= comboBoxCh2Unit_Vol.Items.Count)
+                    OutputCfg[1].voltageOrCurrent = 0;
+                comboBoxCh2Unit_Vol.SelectedIndex = OutputCfg[1].voltageOrCurrent;
 
                 OutputCfg[1].phyQuantity %= 5;
                 OutputDisplayFormat[1] = DisplayQuantityFormat[OutputCfg[1].phyQuantity];
@@ -270,10 +270,10 @@ namespace UI01
             eFrameType = (UInt16)comboBoxDeviceFrameType.SelectedIndex;
             if (Ctrl_Profile.ctrl.fts_factory_unlock())
             {
-                UInt16 eVersion, flow_meter_filter_common_time;
-                eVersion = flow_meter_filter_common_time = 0;
-                Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, ref eVersion);
-                eVersion &= 0x0001;
+                UInt16 eMnfMode, flow_meter_filter_common_time;
+                eMnfMode = flow_meter_filter_common_time = 0;
+                Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, ref eMnfMode);
+                eMnfMode &= 0x0001;
                 if (Ctrl_Profile.ctrl.fts_write_setting(eSlaveID, eBaudRate, eFrameType, oAtmPres, oCalTime))
                 {
                     timerDisplay.Stop();
@@ -287,7 +287,7 @@ namespace UI01
                     {
                         Thread.Sleep(100);
                     }
-                    if (((eVersion & 0x0001) == 0x0001) || ((flow_meter_filter_common_time & 0x0001) == 0x0001))
+                    if (((eMnfMode & 0x0001) == 0x0001) || ((flow_meter_filter_common_time & 0x0001) == 0x0001))
                     {
                         eSlaveID = Ctrl_Profile.ctrl.unitTargetStationID;
                     }
@@ -483,12 +483,12 @@ namespace UI01
         private void buttonProcess_Apply_Click(object sender, System.EventArgs e)
         {
             float oLineTemperatur = 20;
-            float oNormCndtTemp = 20;
+            float oPipeDiameter = 20;
             float oPressure = 101.325f;
             float oRelatvHumy = 50;
             float oProfileFactor = 0.747f;
             float oFlowUnitFactor = 1.0f;
-            Boolean flowUnitVisiable = (labelFunit.Visible == true && textBox_Funit.Visible == true);
+            Boolean flowUnitVisible = (labelFunit.Visible == true && textBox_Funit.Visible == true);
 
             if (Single.TryParse(textBox_Temper.Text, out oLineTemperatur) == false)
             {
@@ -505,14 +505,14 @@ namespace UI01
                 return;
             }
 
-            if (Single.TryParse(textBox_Diameter.Text, out oNormCndtTemp) == false)
+            if (Single.TryParse(textBox_Diameter.Text, out oPipeDiameter) == false)
             {
                 MessageBox.Show("Value of Inner Pipe Diameter is invalid", "Input Error",
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Information);
                 return;
             }
-            if (oNormCndtTemp < 1.0f || oNormCndtTemp > 9999.0f)
+            if (oPipeDiameter < 1.0f || oPipeDiameter > 9999.0f)
             {
                 MessageBox.Show("Inner Pipe Diameteris from 1mm to 9999mm", "Input Error",
                      MessageBoxButtons.OK,
@@ -565,7 +565,7 @@ namespace UI01
                 return;
             }
 
-            if (flowUnitVisiable != false)
+            if (flowUnitVisible != false)
             {
                 if (Single.TryParse(textBox_Funit.Text, out oFlowUnitFactor) == false)
                 {
@@ -594,9 +594,9 @@ namespace UI01
                 float_array[1] = oPressure;
                 if (Modbus_Poll.modbus.WriteFloat(Ctrl_Profile.ctrl.unitTargetStationID, 40976, 2, float_array) != false) /* write FTS17 humi,press register */
                 {
-                    if (Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 41128, oNormCndtTemp) != false) /* write FTS17 pipe diameter register */
+                    if (Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 41128, oPipeDiameter) != false) /* write FTS17 pipe diameter register */
                     {
-                        if (flowUnitVisiable != false)
+                        if (flowUnitVisible != false)
                         {
                             if (Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 41134, oFlowUnitFactor) != false)
                             {

@@ -110,13 +110,13 @@ namespace UI01
                     output1_read_config();
                     output1_ui_enable(Ctrl_Profile.ctrl.unitEnableOutput1);
                     // fw set ch1 to voltage, sync current to voltage ui
-                    if (Ctrl_Profile.ctrl.unitEnableOutput1 && (OutputCfg[0].voltageOrCunnent == 0))
+                    if (Ctrl_Profile.ctrl.unitEnableOutput1 && (OutputCfg[0].voltageOrCurrent == 0))
                     {
                         button_Curr2Volt_Enable.SetStateIdle();
                     }
                     output2_read_config();
-                    legagy_comboBoxQuantity[1] = OutputCfg[1].phyQuantity;
-                    output2_ui_enable(legagy_comboBoxQuantity[1] == 2 ? 2 : 1, Ctrl_Profile.ctrl.unitEnableOutput2);
+                    legacy_comboBoxQuantity[1] = OutputCfg[1].phyQuantity;
+                    output2_ui_enable(legacy_comboBoxQuantity[1] == 2 ? 2 : 1, Ctrl_Profile.ctrl.unitEnableOutput2);
                     if (Ctrl_Profile.ctrl.fts_read_dipswitch_status() == 0)
                     {
                         // fts loop power enable
@@ -362,7 +362,7 @@ namespace UI01
                     // read System Info string
                     ReadInfoString();
                     // fw checksum
-                    ReadInforCheckSum();
+                    ReadInfoCheckSum();
                     // read calibration Date
                     ReadInfoCaliDate();
                     // read parameters

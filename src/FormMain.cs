@@ -114,7 +114,7 @@ namespace UI01
 
         private bool[] output_units_index_bypass = new bool[2];
         private int[] output_groups_index = new int[2];
-        private int[] legagy_comboBoxQuantity = new int[2];
+        private int[] legacy_comboBoxQuantity = new int[2];
         private string[] output_groups = new string[]
         {
                 "Flow Velocity", "Flow Volume", "Sensor Temperature", "None", "Board Temperature", "CTA Voltage"

@@ -8,7 +8,7 @@ namespace Ctrl_Profile
     // output configuration, twelve registers from the output's base (82 OUT1, 106 OUT2)
     public struct output
     {
-        public short voltageOrCunnent;
+        public short voltageOrCurrent;
         public short lowerOutRange;
         public short upperOutRange;
         public short lowerMeasureRange;
@@ -194,7 +194,7 @@ namespace Ctrl_Profile
             {
                 return false;
             }
-            cfg.voltageOrCunnent = r[0];
+            cfg.voltageOrCurrent = r[0];
             cfg.lowerOutRange = r[1];
             cfg.upperOutRange = r[2];
             cfg.lowerMeasureRange = r[3];
@@ -211,7 +211,7 @@ namespace Ctrl_Profile
 
         public static bool fts_write_output_config(ushort address, output cfg)
         {
-            short[] r = { cfg.voltageOrCunnent, cfg.lowerOutRange, cfg.upperOutRange, cfg.lowerMeasureRange,
+            short[] r = { cfg.voltageOrCurrent, cfg.lowerOutRange, cfg.upperOutRange, cfg.lowerMeasureRange,
                           cfg.upperMeasureRange, cfg.responseRate, cfg.phyQuantity, cfg.alarmMode,
                           cfg.lowerPoint, cfg.upperPoint, cfg.lowerLevel, cfg.upperLevel };
             return modbus.WriteUInt16(unitTargetStationID, address, 12, Array.ConvertAll(r, v => (ushort)v));
