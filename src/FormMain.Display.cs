@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using UI01;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace UI01
@@ -111,16 +110,8 @@ namespace UI01
 
                 if (trackBar_YZoom.Value == 0)
                 {
-                    if (data_max < 0)
-                    {
-                        chart1.ChartAreas[0].AxisY.Maximum = Math.Round(data_max, 2) + 0.1;
-                        chart1.ChartAreas[0].AxisY.Minimum = Math.Round(data_min, 2) - 0.1;
-                    }
-                    else
-                    {
-                        chart1.ChartAreas[0].AxisY.Maximum = Math.Round(data_max, 2) + 0.1;
-                        chart1.ChartAreas[0].AxisY.Minimum = Math.Round(data_min, 2) - 0.1;
-                    }
+                    chart1.ChartAreas[0].AxisY.Maximum = Math.Round(data_max, 2) + 0.1;
+                    chart1.ChartAreas[0].AxisY.Minimum = Math.Round(data_min, 2) - 0.1;
                     chart1.ChartAreas[0].AxisY.Interval = (chart1.ChartAreas[0].AxisY.Maximum - chart1.ChartAreas[0].AxisY.Minimum) / 10;
 
                     if ((chart1.ChartAreas[0].AxisY.Maximum - chart1.ChartAreas[0].AxisY.Minimum) <= 0.1)
@@ -841,12 +832,10 @@ namespace UI01
 
         private void output1_read_config()
         {
-            {
-                numericUpDownLevelUpper1.Maximum = 20;
-                numericUpDownLevelUpper1.Minimum = 0;
-                numericUpDownLevelLower1.Maximum = 20;
-                numericUpDownLevelLower1.Minimum = 0;
-            }
+            numericUpDownLevelUpper1.Maximum = 20;
+            numericUpDownLevelUpper1.Minimum = 0;
+            numericUpDownLevelLower1.Maximum = 20;
+            numericUpDownLevelLower1.Minimum = 0;
 
             if (Ctrl_Profile.ctrl.fts_read_output_config(82, ref this.OutputCfg[0]))
             {
@@ -876,8 +865,8 @@ namespace UI01
                     }
                     else
                     {
-                        this.numericUpDownAnalogUpper1.Value = (decimal)OutputCfg[0].upperMeasureRange;
-                        this.numericUpDownAnalogLower1.Value = (decimal)OutputCfg[0].lowerMeasureRange;
+                        this.numericUpDownAnalogUpper1.Value = OutputCfg[0].upperMeasureRange;
+                        this.numericUpDownAnalogLower1.Value = OutputCfg[0].lowerMeasureRange;
                     }
 
                     //////////////////////
@@ -885,62 +874,59 @@ namespace UI01
                     //////////////////////
                     if (OutputCfg[0].alarmMode != 0)
                     {
+                        numericUpDownSwitchUpper1.Value = System.Convert.ToDecimal((float)OutputCfg[0].upperPoint / 10.0f);
+                        numericUpDownSwitchLower1.Value = System.Convert.ToDecimal((float)OutputCfg[0].lowerPoint / 10.0f);
+                        numericUpDownLevelUpper1.Value = System.Convert.ToDecimal((float)OutputCfg[0].upperLevel / 10.0f);
+                        numericUpDownLevelLower1.Value = System.Convert.ToDecimal((float)OutputCfg[0].lowerLevel / 10.0f);
+                        if (Ctrl_Profile.ctrl.fts_read_dipswitch_status() == 1)
                         {
-                            numericUpDownSwitchUpper1.Value = System.Convert.ToDecimal((float)OutputCfg[0].upperPoint / (float)10);
-                            numericUpDownSwitchLower1.Value = System.Convert.ToDecimal((float)OutputCfg[0].lowerPoint / (float)10);
-                            numericUpDownLevelUpper1.Value = System.Convert.ToDecimal((float)OutputCfg[0].upperLevel / (float)10);
-                            numericUpDownLevelLower1.Value = System.Convert.ToDecimal((float)OutputCfg[0].lowerLevel / (float)10);
-                            if (Ctrl_Profile.ctrl.fts_read_dipswitch_status() == 1)
+                            if (Ctrl_Profile.ctrl.fts_read_dipswitch1_status() == 0)
                             {
-                                if (Ctrl_Profile.ctrl.fts_read_dipswitch1_status() == 0)
-                                {
-                                    numericUpDownLevelUpper1.Maximum = 20;
-                                    numericUpDownLevelUpper1.Minimum = 4;
-                                    numericUpDownLevelLower1.Maximum = 20;
-                                    numericUpDownLevelLower1.Minimum = 4;
-                                }
-                                else
-                                {
-                                    numericUpDownLevelUpper1.Maximum = 10;
-                                    numericUpDownLevelUpper1.Minimum = 0;
-                                    numericUpDownLevelLower1.Maximum = 10;
-                                    numericUpDownLevelLower1.Minimum = 0;
-                                }
-                                
+                                numericUpDownLevelUpper1.Maximum = 20;
+                                numericUpDownLevelUpper1.Minimum = 4;
+                                numericUpDownLevelLower1.Maximum = 20;
+                                numericUpDownLevelLower1.Minimum = 4;
                             }
                             else
                             {
-                                short max, min;
-
-                                if (radioButtonVolt1.Checked == true)
-                                {
-                                    min = voltage_ranges_min[comboBoxAnalogRange1.SelectedIndex];
-                                    max = voltage_ranges_max[comboBoxAnalogRange1.SelectedIndex];
-                                }
-                                else
-                                {
-                                    min = current_ranges_min[comboBoxAnalogRange1.SelectedIndex];
-                                    max = current_ranges_max[comboBoxAnalogRange1.SelectedIndex];
-                                }
-
-                                numericUpDownLevelUpper1.Maximum = max;
-                                numericUpDownLevelUpper1.Minimum = min;
-                                numericUpDownLevelLower1.Maximum = max;
-                                numericUpDownLevelLower1.Minimum = min;
+                                numericUpDownLevelUpper1.Maximum = 10;
+                                numericUpDownLevelUpper1.Minimum = 0;
+                                numericUpDownLevelLower1.Maximum = 10;
+                                numericUpDownLevelLower1.Minimum = 0;
                             }
+                            
+                        }
+                        else
+                        {
+                            short max, min;
+
+                            if (radioButtonVolt1.Checked == true)
+                            {
+                                min = voltage_ranges_min[comboBoxAnalogRange1.SelectedIndex];
+                                max = voltage_ranges_max[comboBoxAnalogRange1.SelectedIndex];
+                            }
+                            else
+                            {
+                                min = current_ranges_min[comboBoxAnalogRange1.SelectedIndex];
+                                max = current_ranges_max[comboBoxAnalogRange1.SelectedIndex];
+                            }
+
+                            numericUpDownLevelUpper1.Maximum = max;
+                            numericUpDownLevelUpper1.Minimum = min;
+                            numericUpDownLevelLower1.Maximum = max;
+                            numericUpDownLevelLower1.Minimum = min;
                         }
                     }
 
-                    this.checkBoxAlarmEnable1.Checked = ((OutputCfg[0].alarmMode == 0) ? 0 : 1) != 0;
+                    this.checkBoxAlarmEnable1.Checked = OutputCfg[0].alarmMode != 0;
                     this.checkBoxAlarmEnable1_CheckedChanged(null, null);
 
-                    this.numericUpDownResponseRate1.Value = (decimal)OutputCfg[0].responseRate;
+                    this.numericUpDownResponseRate1.Value = OutputCfg[0].responseRate;
 
-                    short unit = 0;
                     Modbus_Poll.modbus.ReadSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 154, ref this.QuantityUnit[0].Ch1_unit);
                     output_quantity_fw_to_ui(OutputCfg[0].phyQuantity, QuantityUnit[0].Ch1_unit, out int grp, out int idx);
 
-                    output_quantity_ui_to_fw(comboBoxOutUnit1, grp, out short quantity, out unit);
+                    output_quantity_ui_to_fw(comboBoxOutUnit1, grp, out short quantity, out short unit);
 
                     comboBoxOutGroup1.SelectedIndex = grp;
                     output_groups_index[0] = grp;

@@ -8,8 +8,6 @@ namespace UI01
 {
     public partial class FormMain : Form /* UI form */
     {
-        // Ui delegate function prototype
-
         // plot export file creator
         private void plot_export_creat_file(string filename)
         {
@@ -57,9 +55,7 @@ namespace UI01
         // write to Excel
         private bool excel_open_insert(string FileName, string[] FieldNameAndType, string[] data)
         {
-            string Extended, ConnectString;
-            Extended = "Excel 8.0;";
-            ConnectString = "provider=Microsoft.Jet.Oledb.4.0;Data Source='" + FileName + "';Extended Properties=" + Extended;
+            string ConnectString = "provider=Microsoft.Jet.Oledb.4.0;Data Source='" + FileName + "';Extended Properties=Excel 8.0;";
 
             try
             {
@@ -219,7 +215,7 @@ namespace UI01
                 double dTemp;
 				if (Double.TryParse(text, out dTemp))
                 {
-					number = (double)dTemp;
+					number = dTemp;
 					return true;
 				}
 			}
@@ -246,7 +242,7 @@ namespace UI01
         {
             float[] to_read = { 25.0f, 50.0f, 1013.25f, 25.0f, 50.0f, 1013.25f };
 
-            if (Modbus_Poll.modbus.ReadFloat((int)Ctrl_Profile.ctrl.unitTargetStationID, 0x0500, 6, ref to_read) == true)
+            if (Modbus_Poll.modbus.ReadFloat(Ctrl_Profile.ctrl.unitTargetStationID, 0x0500, 6, ref to_read) == true)
             {
                 textBox_calib_T.Text = to_read[0].ToString();
                 textBox_calib_H.Text = to_read[1].ToString();
@@ -280,7 +276,7 @@ namespace UI01
                 }
                 else
                 {
-                    if (Modbus_Poll.modbus.WriteFloat((int)Ctrl_Profile.ctrl.unitTargetStationID, 0x0500, 6, to_write) == true)
+                    if (Modbus_Poll.modbus.WriteFloat(Ctrl_Profile.ctrl.unitTargetStationID, 0x0500, 6, to_write) == true)
                     {
                         Ctrl_Profile.ctrl.ctrlStatus = "Write Compensation Parameters OK";
                     }

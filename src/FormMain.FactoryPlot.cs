@@ -5,9 +5,8 @@ namespace UI01 {
     public partial class FormMain : Form {
         private void buttonSET_MNF_Mode_Click(object sender, EventArgs e) {
             if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                if (Modbus_Poll.modbus.WriteSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)158, (ushort)0x1)) {
-                    bool ans = false;
-                    ans = Ctrl_Profile.ctrl.fts_factory_command_noResponse(1281, 1);
+                if (Modbus_Poll.modbus.WriteSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, 0x1)) {
+                    bool ans = Ctrl_Profile.ctrl.fts_factory_command_noResponse(1281, 1);
                     if (ans) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Set Manufacturing Mode OK";
                         Modbus_Poll.modbus.modbusStatus = " ";
@@ -35,10 +34,10 @@ namespace UI01 {
             System.DateTime cd = System.DateTime.Now;
 
             cd_Datas[0] = (ushort)cd.Year;
-            cd_Datas[1] = (ushort)(((ushort)cd.Month << 8) + (ushort)cd.Day);
-            if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)636, (ushort)cd_Datas.Length, cd_Datas)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command((short)1028, (short)1)) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((short)1540, (short)1)) {
+            cd_Datas[1] = (ushort)((cd.Month << 8) + cd.Day);
+            if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, (ushort)cd_Datas.Length, cd_Datas)) {
+                if (Ctrl_Profile.ctrl.fts_factory_command(1028, 1)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(1540, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Backup Database OK";
                         Modbus_Poll.modbus.modbusStatus = " ";
                     }
@@ -53,8 +52,8 @@ namespace UI01 {
         }
 
         private void buttonAll_Recall_Click(object sender, EventArgs e) {
-            if (Ctrl_Profile.ctrl.fts_factory_command((short)1029, (short)1)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command((short)1541, (short)1)) {
+            if (Ctrl_Profile.ctrl.fts_factory_command(1029, 1)) {
+                if (Ctrl_Profile.ctrl.fts_factory_command(1541, 1)) {
                     ReadInfoOriginalData();
                     if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(1030, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Recall Database OK";
@@ -89,8 +88,8 @@ namespace UI01 {
                 output2_frequency_max,
                 0
             };
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)134, 4, cal_mode) &&
-                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)41140, 0)
+                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) &&
+                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
                         ) {
                 } else {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -120,8 +119,8 @@ namespace UI01 {
                 0
             };
 
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)134, 4, cal_mode) &&
-                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)41140, 0)
+                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) &&
+                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
                         ) {
                 } else {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -143,7 +142,7 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.calib_temperature_offset(this);
                 updateStatusLabel();
             } else {
-                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)41140, 0)
+                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
                         ) {
                 } else {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 ZERO Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -157,24 +156,22 @@ namespace UI01 {
                 ushort[] wrdata_d = new ushort[22];
                 int ctr = 0;
                 try {
-                    {
-                        for (int cc = 0; cc < 2; cc++) {
-                            for (int i = 0; i < OriginalDataGroup; i++) {
-                                if (cc == 0) {
-                                    if ((string)OriginalDataGrid.Rows[i].Cells[cc].Value == "") {
-                                        wrdata_d[ctr] = (ushort)0;
-                                    } else {
-                                        wrdata_d[ctr] = (ushort)((Convert.ToSingle(OriginalDataGrid.Rows[i].Cells[cc].Value) * 10000 + 5) / 10);
-                                    }
+                    for (int cc = 0; cc < 2; cc++) {
+                        for (int i = 0; i < OriginalDataGroup; i++) {
+                            if (cc == 0) {
+                                if ((string)OriginalDataGrid.Rows[i].Cells[cc].Value == "") {
+                                    wrdata_d[ctr] = 0;
                                 } else {
-                                    if ((string)OriginalDataGrid.Rows[i].Cells[cc].Value == "") {
-                                        wrdata_d[ctr] = (ushort)0;
-                                    } else {
-                                        wrdata_d[ctr] = (ushort)((Convert.ToSingle(OriginalDataGrid.Rows[i].Cells[cc].Value) * 1000 + 5) / 10);
-                                    }
+                                    wrdata_d[ctr] = (ushort)((Convert.ToSingle(OriginalDataGrid.Rows[i].Cells[cc].Value) * 10000 + 5) / 10);
                                 }
-                                ++ctr;
+                            } else {
+                                if ((string)OriginalDataGrid.Rows[i].Cells[cc].Value == "") {
+                                    wrdata_d[ctr] = 0;
+                                } else {
+                                    wrdata_d[ctr] = (ushort)((Convert.ToSingle(OriginalDataGrid.Rows[i].Cells[cc].Value) * 1000 + 5) / 10);
+                                }
                             }
+                            ++ctr;
                         }
                     }
                 } catch (Exception) {
@@ -183,7 +180,7 @@ namespace UI01 {
                     updateStatusLabel();
                     return;
                 }
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)232, (ushort)wrdata_d.Length, wrdata_d)) {
+                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 232, (ushort)wrdata_d.Length, wrdata_d)) {
                     Ctrl_Profile.ctrl.ctrlStatus = "Write Flow Data OK";
                 } else {
                     Ctrl_Profile.ctrl.ctrlStatus = "Write Flow Data FAIL";
@@ -206,8 +203,7 @@ namespace UI01 {
                         break;
                     case 1:
                         if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                            short ans = (short)0;
-                            if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)444, ans)) {
+                            if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 444, 0)) {
                                 Ctrl_Profile.ctrl.ctrlStatus = "Reset Max Flow Velocity OK";
                                 Modbus_Poll.modbus.modbusStatus = " ";
                             } else {
@@ -222,7 +218,7 @@ namespace UI01 {
                             if (float.TryParse(textBox_Tcomp_K.Text, out value) && value > short.MinValue - 0.5 && value < short.MaxValue + 0.5) {
                                 short max_flow = Convert.ToInt16(value);
                                 if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                                    if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)444, max_flow)) {
+                                    if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 444, max_flow)) {
                                         Ctrl_Profile.ctrl.ctrlStatus = "Set Max Flow Velocity OK";
                                         Modbus_Poll.modbus.modbusStatus = " ";
                                     } else {
@@ -249,13 +245,13 @@ namespace UI01 {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
                 if (!button_Flash_Write_Protection.ActiveState) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)33925)) { //Unlock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 33925)) { //Unlock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)56266)) { //lock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 56266)) { //lock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection.ActiveState = false;
@@ -284,13 +280,13 @@ namespace UI01 {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
                 if (!button_Flash_Write_Protection_User.ActiveState) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)33925)) { //Unlock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 33925)) { //Unlock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection_User.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)770, (ushort)56266)) { //lock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 56266)) { //lock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection_User.ActiveState = false;
@@ -350,10 +346,10 @@ namespace UI01 {
                 radioButtonCurr1.Visible = false;
                 buttonCh1Volt.Visible = false;
                 if (Modbus_Poll.modbus.IsOpen()) {
-                    Ctrl_Profile.ctrl.fts_read_output_config((ushort)82, ref OutputCfg[0]);
+                    Ctrl_Profile.ctrl.fts_read_output_config(82, ref OutputCfg[0]);
                     if (OutputCfg[0].voltageOrCurrent == 0) {
                         OutputCfg[0].voltageOrCurrent = 1;
-                        Ctrl_Profile.ctrl.fts_write_output_config((ushort)82, OutputCfg[0]);
+                        Ctrl_Profile.ctrl.fts_write_output_config(82, OutputCfg[0]);
                     }
                 }
             } else //Disable
@@ -369,14 +365,14 @@ namespace UI01 {
 
             if (Modbus_Poll.modbus.IsOpen()) {
                 if (button_Tcomp_Enable.ActiveState == true) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)1032, (ushort)1)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(1032, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Enable Compensation OK";
                     } else {
                         Ctrl_Profile.ctrl.ctrlStatus = "Enable Compensation FAIL";
                         button_Tcomp_Enable.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command((ushort)1032, (ushort)0)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(1032, 0)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Disable Compensation OK";
                     } else {
                         Ctrl_Profile.ctrl.ctrlStatus = "Disable Compensation FAIL";
@@ -423,13 +419,13 @@ namespace UI01 {
         private void buttonResetCalib_Click(object sender, EventArgs e) {
             if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
                 ushort[] tmp = new ushort[22];
-                for (int i = 0; i < tmp.Length; ++i) tmp[i] = (ushort)(0xf0f0);
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)232, (ushort)tmp.Length, tmp)) { // Clear Calibration Data
-                    for (int i = 0; i < 4; ++i) tmp[i] = (ushort)0xFFFF;
-                    if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)134, 4, tmp)) {
-                        if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)142, 4, tmp)) {
-                            for (int i = 0; i < 2; ++i) tmp[i] = (ushort)0x0;
-                            if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, (ushort)636, 2, tmp)) {
+                for (int i = 0; i < tmp.Length; ++i) tmp[i] = 0xf0f0;
+                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 232, (ushort)tmp.Length, tmp)) { // Clear Calibration Data
+                    for (int i = 0; i < 4; ++i) tmp[i] = 0xFFFF;
+                    if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, tmp)) {
+                        if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 142, 4, tmp)) {
+                            for (int i = 0; i < 2; ++i) tmp[i] = 0x0;
+                            if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, 2, tmp)) {
                                 Ctrl_Profile.ctrl.ctrlStatus = "Reset Calib Data OK";
                                 if (buttonSET_MNF_Mode.Enabled) {
                                     buttonSET_MNF_Mode_Click(null, null);

@@ -35,12 +35,12 @@ namespace UI01
                 if (Modbus_Poll.modbus.ReadFloat(Ctrl_Profile.ctrl.unitTargetStationID, 446, 2, ref set))
                 {
                     set[0] *= flow_k;
-                    numericUpDownFlowOffset.Value = (decimal)(float)(set[0]);
+                    numericUpDownFlowOffset.Value = (decimal)set[0];
                     if (lcm_units_temp == setting_lcm_unit_Temp_DegFahrenheit)
                     {
                         set[1] = temperature_c2f(set[1]);
                     }
-                    numericUpDownTempOffset.Value = (decimal)(float)(set[1]);
+                    numericUpDownTempOffset.Value = (decimal)set[1];
                 }
             }
         }
@@ -172,7 +172,7 @@ namespace UI01
             {
                 if (float.TryParse(textBoxFLstd.Text, out float flstd) && flstd >= 0 && flstd * 100 <= UInt16.MaxValue)
                 {
-                    UInt16 st_point = Convert.ToUInt16((UInt16)(flstd * 100));
+                    UInt16 st_point = (UInt16)(flstd * 100);
                     if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(2306, st_point) == true)  // 送出command
                     {
                         Ctrl_Profile.ctrl.ctrlStatus = "Write Interpolation Success";
@@ -186,7 +186,7 @@ namespace UI01
             }
             else
             {
-                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL"; ;
+                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL";
             }
             updateStatusLabel();
 
@@ -208,7 +208,7 @@ namespace UI01
             }
             else
             {
-                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL"; ;
+                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL";
             }
             updateStatusLabel();
             // read interpolation table	
@@ -234,7 +234,7 @@ namespace UI01
             }
             else
             {
-                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL"; ;
+                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL";
             }
             updateStatusLabel();
             // read interpolation table			
@@ -324,9 +324,8 @@ namespace UI01
         }
         private void ReadInfoCaliDate()
         {
-            UInt16 toleranceOutputCnt = 2;
             UInt16[] set = new UInt16[2];
-            if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, toleranceOutputCnt, ref set))
+            if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, 2, ref set))
             {
                 labelInfo_Date.Text = set[0].ToString("D") + "-"
                     + (set[1] >> 8).ToString("D2") + "-"
@@ -468,7 +467,7 @@ namespace UI01
                 }
                 buttonCh3Pulse.ForeColor = Color.Red;
                 buttonAnalogOutputCalibPoint.Visible = false;
-                if (Ctrl_Profile.ctrl.fts_factory_command((Int16)0x0110, (Int16)100))
+                if (Ctrl_Profile.ctrl.fts_factory_command(0x0110, 100))
                 {
                     Ctrl_Profile.ctrl.ctrlStatus = "Set Output 100Hz Pulse Successful";
                 }
@@ -582,7 +581,7 @@ namespace UI01
         private void buttonCh3Pulse_Click(object sender, EventArgs e)
         {
             Ctrl_Profile.ctrl.factoryCalibPulseOutput = true;
-            FactoryDacButtonControl((int)(ChOutputChannelMax - 1));
+            FactoryDacButtonControl(ChOutputChannelMax - 1);
         }
         private void buttonAnalogOutputCalibPoint_Click(object sender, EventArgs e)
         {
@@ -645,7 +644,7 @@ namespace UI01
                                 Ctrl_Profile.ctrl.factoryCalibPulseOutput = true;
                             }
                         }
-                        ChOutputChannelMax = (UInt16)(Ctrl_Profile.ctrl.factoryCalibDacOut2Enabled ? 4 : 2);
+                        ChOutputChannelMax = Ctrl_Profile.ctrl.factoryCalibDacOut2Enabled ? 4 : 2;
                         // reset button to 100 pass corresponding color
                         FactoryDacButtonControl(100);
                         // active selected ch
@@ -666,12 +665,7 @@ namespace UI01
                     if (Ctrl_Profile.ctrl.fts_factory_dac(0))  //exit dac mode
                     {
                         DateTime now = System.DateTime.Now;
-                        int d_year = now.Year;
-                        int d_month = now.Month;
-                        int d_day = now.Day;
-                        UInt16 msb_year = (UInt16)d_year;
-                        UInt16 msb_moth_day = (UInt16)(((d_month) << 8) + ((d_day)));
-                        UInt16[] calibrate_date = new UInt16[] { msb_year, msb_moth_day };
+                        UInt16[] calibrate_date = new UInt16[] { (UInt16)now.Year, (UInt16)((now.Month << 8) + now.Day) };
                         Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, 2, calibrate_date);
                         Ctrl_Profile.ctrl.ctrlStatus = "Exit DAC Mode";
                         timerDisplay.Start();
@@ -716,8 +710,7 @@ namespace UI01
                 {
                     if (Ctrl_Profile.ctrl.factoryCalibPulseOutput)
                     {
-                        UInt16 analogOutReg = 0x0111;
-                        if (!Ctrl_Profile.ctrl.fts_factory_command(analogOutReg, value))
+                        if (!Ctrl_Profile.ctrl.fts_factory_command(0x0111, value))
                         {
                             Ctrl_Profile.ctrl.ctrlStatus = "Write Pulse Calib Failed";
                             updateStatusLabel();
@@ -788,8 +781,7 @@ namespace UI01
                 {
                     if (Modbus_Poll.modbus.WriteSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, 0))//writeholdingregister
                     {
-                        bool resp = false;
-                        resp = Ctrl_Profile.ctrl.fts_factory_command_noResponse((UInt16)0x0501, 1);
+                        bool resp = Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0501, 1);
                         System.Threading.Thread.Sleep(100);
                         if (resp == true)
                         {
@@ -814,7 +806,7 @@ namespace UI01
             }
             else
             {
-                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL"; ;
+                Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL";
                 Modbus_Poll.modbus.modbusStatus = " ";
             }
             updateStatusLabel();

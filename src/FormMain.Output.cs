@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.InteropServices; 
-using System.IO.Ports ;
 
 namespace UI01
 {
@@ -107,7 +105,7 @@ namespace UI01
             {
                 for (int i = 0; i < current_ranges_max.Length; i++)
                 {
-                    if (min == (short)(current_ranges_min[i]) && max == (short)(current_ranges_max[i]))
+                    if (min == current_ranges_min[i] && max == current_ranges_max[i])
                     {
                         return i;
                     }
@@ -158,8 +156,7 @@ namespace UI01
 
         void decimal_int_to_span(ref double value, short a, sbyte b)
         {
-            double tmp = a + b / 100.0;
-            value = tmp;
+            value = a + b / 100.0;
             
         }
 
@@ -436,10 +433,10 @@ namespace UI01
                 max = current_ranges_max[comboBoxAnalogRange1.SelectedIndex];
             }
 
-            this.numericUpDownLevelUpper1.Maximum = (Decimal)max;
-            this.numericUpDownLevelUpper1.Minimum = (Decimal)min;
-            this.numericUpDownLevelLower1.Maximum = (Decimal)max;
-            this.numericUpDownLevelLower1.Minimum = (Decimal)min;
+            this.numericUpDownLevelUpper1.Maximum = max;
+            this.numericUpDownLevelUpper1.Minimum = min;
+            this.numericUpDownLevelLower1.Maximum = max;
+            this.numericUpDownLevelLower1.Minimum = min;
         }
 
         void comboBoxAnalogRange2_SelectedIndexChanged(object sender, EventArgs e)
@@ -456,10 +453,10 @@ namespace UI01
                 max = current_ranges_max[comboBoxAnalogRange2.SelectedIndex];
             }
 
-            this.numericUpDownLevelUpper2.Maximum = (Decimal)max;
-            this.numericUpDownLevelUpper2.Minimum = (Decimal)min;
-            this.numericUpDownLevelLower2.Maximum = (Decimal)max;
-            this.numericUpDownLevelLower2.Minimum = (Decimal)min;
+            this.numericUpDownLevelUpper2.Maximum = max;
+            this.numericUpDownLevelUpper2.Minimum = min;
+            this.numericUpDownLevelLower2.Maximum = max;
+            this.numericUpDownLevelLower2.Minimum = min;
         }
 
         void radioButtonVolt1_CheckedChanged(object sender, EventArgs e)

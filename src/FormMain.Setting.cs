@@ -28,27 +28,27 @@ namespace UI01
                 numericUpDownLevelLower2.Visible = enable;
                 comboBoxCh2Unit_Vol.Visible = false;
 
-                numericUpDownPulseUpper2.Maximum = Convert.ToDecimal(output2_frequency_max);
-                numericUpDownPulseUpper2.Minimum = Convert.ToDecimal(0);
+                numericUpDownPulseUpper2.Maximum = output2_frequency_max;
+                numericUpDownPulseUpper2.Minimum = 0;
                 numericUpDownPulseUpper2.DecimalPlaces = 0;
 
-                numericUpDownPulseLower2.Maximum = Convert.ToDecimal(output2_frequency_max);
-                numericUpDownPulseLower2.Minimum = Convert.ToDecimal(-100);
+                numericUpDownPulseLower2.Maximum = output2_frequency_max;
+                numericUpDownPulseLower2.Minimum = -100;
                 numericUpDownPulseLower2.DecimalPlaces = 0;
 
-                numericUpDownAnalogUpper2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownAnalogUpper2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownAnalogUpper2.Maximum = 32767;
+                numericUpDownAnalogUpper2.Minimum = -32768;
                 numericUpDownAnalogUpper2.DecimalPlaces = 1;
 
-                numericUpDownAnalogLower2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownAnalogLower2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownAnalogLower2.Maximum = 32767;
+                numericUpDownAnalogLower2.Minimum = -32768;
                 numericUpDownAnalogLower2.DecimalPlaces = 1;
 
-                numericUpDownSwitchUpper2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownSwitchUpper2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownSwitchUpper2.Maximum = 32767;
+                numericUpDownSwitchUpper2.Minimum = -32768;
 
-                numericUpDownSwitchLower2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownSwitchLower2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownSwitchLower2.Maximum = 32767;
+                numericUpDownSwitchLower2.Minimum = -32768;
 
                 label11.Visible = enable;
                 label12.Visible = enable;
@@ -63,8 +63,8 @@ namespace UI01
                 label17.Text = "Freq Lower";
                 label54.Text = "Freq Upper";
 
-                numericUpDownPulseUpper2.Value = Convert.ToDecimal(OutputCfg[1].upperOutRange);
-                numericUpDownPulseLower2.Value = Convert.ToDecimal(OutputCfg[1].lowerOutRange);
+                numericUpDownPulseUpper2.Value = OutputCfg[1].upperOutRange;
+                numericUpDownPulseLower2.Value = OutputCfg[1].lowerOutRange;
                 if (Ctrl_Profile.ctrl.unitDecimalSpanEnable)
                 {
                     Double upper, lower;
@@ -80,8 +80,8 @@ namespace UI01
                 }
                 else
                 {
-                    numericUpDownAnalogUpper2.Value = Convert.ToDecimal(OutputCfg[1].upperMeasureRange);
-                    numericUpDownAnalogLower2.Value = Convert.ToDecimal(OutputCfg[1].lowerMeasureRange);
+                    numericUpDownAnalogUpper2.Value = OutputCfg[1].upperMeasureRange;
+                    numericUpDownAnalogLower2.Value = OutputCfg[1].lowerMeasureRange;
                 }
 
                 if (OutputCfg[1].alarmMode != 0)
@@ -93,15 +93,15 @@ namespace UI01
                 }
                 else
                 {
-                    numericUpDownSwitchUpper2.Value = Convert.ToDecimal(0);
-                    numericUpDownSwitchLower2.Value = Convert.ToDecimal(0);
-                    numericUpDownLevelUpper2.Value = Convert.ToDecimal(0);
-                    numericUpDownLevelLower2.Value = Convert.ToDecimal(0);
+                    numericUpDownSwitchUpper2.Value = 0;
+                    numericUpDownSwitchLower2.Value = 0;
+                    numericUpDownLevelUpper2.Value = 0;
+                    numericUpDownLevelLower2.Value = 0;
                 }
-                checkBoxAlarmEnable2.Checked = (OutputCfg[1].alarmMode != 0) ? true : false;
+                checkBoxAlarmEnable2.Checked = OutputCfg[1].alarmMode != 0;
                 checkBoxAlarmEnable2_CheckedChanged(null, null);
 
-                numericUpDownResponseRate2.Value = Convert.ToDecimal(OutputCfg[1].responseRate);
+                numericUpDownResponseRate2.Value = OutputCfg[1].responseRate;
                 OutputCfg[1].phyQuantity %= 5;
                 OutputDisplayFormat[1] = DisplayQuantityFormat[OutputCfg[1].phyQuantity];
             }
@@ -124,26 +124,26 @@ namespace UI01
                 numericUpDownLevelLower2.Visible = false;
                 comboBoxCh2Unit_Vol.Visible = true;
 
-                numericUpDownPulseUpper2.Maximum = Convert.ToDecimal(2000);
-                numericUpDownPulseUpper2.Minimum = Convert.ToDecimal(0);
+                numericUpDownPulseUpper2.Maximum = 2000;
+                numericUpDownPulseUpper2.Minimum = 0;
                 numericUpDownPulseUpper2.DecimalPlaces = 0;
 
-                numericUpDownPulseLower2.Maximum = Convert.ToDecimal(2000);
-                numericUpDownPulseLower2.Minimum = Convert.ToDecimal(0);
+                numericUpDownPulseLower2.Maximum = 2000;
+                numericUpDownPulseLower2.Minimum = 0;
                 numericUpDownPulseLower2.DecimalPlaces = 0;
 
-                numericUpDownAnalogUpper2.Maximum = Convert.ToDecimal(4294967);
-                numericUpDownAnalogUpper2.Minimum = Convert.ToDecimal(0.001);
+                numericUpDownAnalogUpper2.Maximum = 4294967;
+                numericUpDownAnalogUpper2.Minimum = 0.001m;
                 numericUpDownAnalogUpper2.DecimalPlaces = 3;
 
-                numericUpDownAnalogLower2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownAnalogLower2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownAnalogLower2.Maximum = 32767;
+                numericUpDownAnalogLower2.Minimum = -32768;
 
-                numericUpDownSwitchUpper2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownSwitchUpper2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownSwitchUpper2.Maximum = 32767;
+                numericUpDownSwitchUpper2.Minimum = -32768;
 
-                numericUpDownSwitchLower2.Maximum = Convert.ToDecimal(32767);
-                numericUpDownSwitchLower2.Minimum = Convert.ToDecimal(-32768);
+                numericUpDownSwitchLower2.Maximum = 32767;
+                numericUpDownSwitchLower2.Minimum = -32768;
 
                 label11.Visible = false;
                 label12.Visible = false;
@@ -158,8 +158,8 @@ namespace UI01
                 label17.Text = "Pulse Lo (ms)";
                 label54.Text = "Pulse Hi (ms)";
 
-                numericUpDownPulseUpper2.Value = Convert.ToDecimal(OutputCfg[1].upperPoint);
-                numericUpDownPulseLower2.Value = Convert.ToDecimal(OutputCfg[1].lowerPoint);
+                numericUpDownPulseUpper2.Value = OutputCfg[1].upperPoint;
+                numericUpDownPulseLower2.Value = OutputCfg[1].lowerPoint;
 
                 uint pulse;
                 pulse = (uint)((UInt16)(OutputCfg[1].upperLevel));
@@ -167,7 +167,7 @@ namespace UI01
                 if (pulse == 0) pulse = 1;
                 numericUpDownAnalogUpper2.Value = Convert.ToDecimal(pulse) / 1000;
 
-                numericUpDownResponseRate2.Value = Convert.ToDecimal(OutputCfg[1].responseRate);
+                numericUpDownResponseRate2.Value = OutputCfg[1].responseRate;
                 if (OutputCfg[1].voltageOrCurrent >= comboBoxCh2Unit_Vol.Items.Count)
                     OutputCfg[1].voltageOrCurrent = 0;
                 comboBoxCh2Unit_Vol.SelectedIndex = OutputCfg[1].voltageOrCurrent;
@@ -241,7 +241,7 @@ namespace UI01
                 {
                     oAtmPres = 1013.25f;
                 }
-                numericUpDownDeviceID.Value = Convert.ToDecimal(eSlaveID);
+                numericUpDownDeviceID.Value = eSlaveID;
                 comboBoxDeviceBaudRate.SelectedIndex = eBaudRate;
                 comboBoxDeviceFrameType.SelectedIndex = eFrameType;
                 Ctrl_Profile.ctrl.ctrlStatus = "Read Setting";
@@ -270,8 +270,7 @@ namespace UI01
             eFrameType = (UInt16)comboBoxDeviceFrameType.SelectedIndex;
             if (Ctrl_Profile.ctrl.fts_factory_unlock())
             {
-                UInt16 eMnfMode, flow_meter_filter_common_time;
-                eMnfMode = flow_meter_filter_common_time = 0;
+                UInt16 eMnfMode = 0;
                 Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, ref eMnfMode);
                 eMnfMode &= 0x0001;
                 if (Ctrl_Profile.ctrl.fts_write_setting(eSlaveID, eBaudRate, eFrameType, oAtmPres, oCalTime))
@@ -287,7 +286,7 @@ namespace UI01
                     {
                         Thread.Sleep(100);
                     }
-                    if (((eMnfMode & 0x0001) == 0x0001) || ((flow_meter_filter_common_time & 0x0001) == 0x0001))
+                    if ((eMnfMode & 0x0001) == 0x0001)
                     {
                         eSlaveID = Ctrl_Profile.ctrl.unitTargetStationID;
                     }
@@ -420,7 +419,7 @@ namespace UI01
                             eData[0] /= actual_value;
                             eFlowLowCutOff /= actual_value;
 
-                            if (rdTempOffsetUnit == (UInt16)setting_lcm_unit_Temp_DegFahrenheit)
+                            if (rdTempOffsetUnit == setting_lcm_unit_Temp_DegFahrenheit)
                             {
                                 eData[1] = temperature_f2c(eData[1]);
                             }
@@ -673,7 +672,7 @@ namespace UI01
                 float oAtmPres = 1013.25f;
                 Int16 oCalTime = 11440;
 
-                numericUpDownDeviceID.Value = Convert.ToDecimal(eSlaveID);
+                numericUpDownDeviceID.Value = eSlaveID;
                 comboBoxDeviceBaudRate.SelectedIndex = eBaudRate;
                 comboBoxDeviceFrameType.SelectedIndex = eFrameType;
 
@@ -710,14 +709,12 @@ namespace UI01
         #region [Misc function]
         private float temperature_c2f(float value)
         {
-            float res = (float)(value * 1.8 + 32.0);
-            return res;
+            return (float)(value * 1.8 + 32.0);
         }
 
         private float temperature_f2c(float value)
         {
-            float res = (float)((value - 32.0f) / 1.8);
-            return res;
+            return (float)((value - 32.0f) / 1.8);
         }
 
 

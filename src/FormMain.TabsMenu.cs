@@ -329,7 +329,7 @@ namespace UI01
                     if (Ctrl_Profile.ctrl.fts_read_output_config(82, ref OutputCfg[0]))
                     {
                         display_quantity_unit();
-                        if ((OutputCfg[0].phyQuantity == (byte)0x00) && (QuantityUnit[0].Ch1_unit == 0))
+                        if ((OutputCfg[0].phyQuantity == 0) && (QuantityUnit[0].Ch1_unit == 0))
                         {
                             textBoxFLstd.Enabled = true;
                             buttonWrite_Interpolation.Enabled = true;
@@ -379,7 +379,7 @@ namespace UI01
                     }
                     else
                     {
-                        labelCompIDValue.Text = ((int)((tempUint16 >> 4) & 0x0F)).ToString();
+                        labelCompIDValue.Text = ((tempUint16 >> 4) & 0x0F).ToString();
                     }
                     // read hw&asm version
                     tempUint16 = 0;

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms.DataVisualization.Charting;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     /// <summary>
