@@ -6,7 +6,7 @@ namespace UI01 {
         private void buttonSET_MNF_Mode_Click(object sender, EventArgs e) {
             if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
                 if (Modbus_Poll.modbus.WriteSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 158, 0x1)) {
-                    bool ans = Ctrl_Profile.ctrl.fts_factory_command_noResponse(1281, 1);
+                    bool ans = Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0501, 1);
                     if (ans) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Set Manufacturing Mode OK";
                         Modbus_Poll.modbus.modbusStatus = " ";
@@ -27,7 +27,7 @@ namespace UI01 {
             updateStatusLabel();
             // Switch to target station id
             Ctrl_Profile.ctrl.unitTargetStationID = Ctrl_Profile.ctrl.serialStationID;
-            this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " + " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+            this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
         }
         private void buttonAll_Backup_Click(object sender, EventArgs e) {
             ushort[] cd_Datas = new ushort[2];
@@ -36,8 +36,8 @@ namespace UI01 {
             cd_Datas[0] = (ushort)cd.Year;
             cd_Datas[1] = (ushort)((cd.Month << 8) + cd.Day);
             if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, (ushort)cd_Datas.Length, cd_Datas)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command(1028, 1)) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(1540, 1)) {
+                if (Ctrl_Profile.ctrl.fts_factory_command(0x0404, 1)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0604, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Backup Database OK";
                         Modbus_Poll.modbus.modbusStatus = " ";
                     }
@@ -52,10 +52,10 @@ namespace UI01 {
         }
 
         private void buttonAll_Recall_Click(object sender, EventArgs e) {
-            if (Ctrl_Profile.ctrl.fts_factory_command(1029, 1)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command(1541, 1)) {
+            if (Ctrl_Profile.ctrl.fts_factory_command(0x0405, 1)) {
+                if (Ctrl_Profile.ctrl.fts_factory_command(0x0605, 1)) {
                     ReadInfoOriginalData();
-                    if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(1030, 1)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0406, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Recall Database OK";
                         Modbus_Poll.modbus.modbusStatus = " ";
                     }
@@ -85,7 +85,7 @@ namespace UI01 {
                 cal_mode = new ushort[4] {
                 38556,
                 19981,
-                output2_frequency_max,
+                1000,
                 0
             };
                 if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) &&
@@ -115,7 +115,7 @@ namespace UI01 {
                 cal_mode = new ushort[4] {
                 38556,
                 19981,
-                output2_frequency_max,
+                1000,
                 0
             };
 
@@ -153,7 +153,7 @@ namespace UI01 {
 
         private void button_Write_Data_Click(object sender, EventArgs e) {
             if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                ushort[] wrdata_d = new ushort[22];
+                ushort[] wrdata_d = new ushort[OriginalDataGroup * 2];
                 int ctr = 0;
                 try {
                     for (int cc = 0; cc < 2; cc++) {
@@ -193,7 +193,7 @@ namespace UI01 {
             if (Modbus_Poll.modbus.IsOpen()) {
                 switch (button_Re_Operation.StateIndex) {
                     case 0:
-                        if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(1030, 1)) {
+                        if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0406, 1)) {
                             Ctrl_Profile.ctrl.ctrlStatus = "Re Calibration OK";
                             Modbus_Poll.modbus.modbusStatus = " ";
                         } else {
@@ -245,13 +245,13 @@ namespace UI01 {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
                 if (!button_Flash_Write_Protection.ActiveState) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 33925)) { //Unlock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0302, 0x8485)) { //Unlock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 56266)) { //lock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0302, 0xDBCA)) { //lock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection.ActiveState = false;
@@ -259,7 +259,7 @@ namespace UI01 {
                 }
                 label_Flash_Write_Protection.Visible = button_Flash_Write_Protection.ActiveState;
                 if (need_reboot) {
-                    this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " + " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString();
+                    this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString();
                     timerDisplay.Stop();
                     label_Restart_Counter.Visible = true;
                     tabControlMain.Enabled = false;
@@ -280,13 +280,13 @@ namespace UI01 {
             if (Modbus_Poll.modbus.IsOpen()) {
                 bool need_reboot = false;
                 if (!button_Flash_Write_Protection_User.ActiveState) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 33925)) { //Unlock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0302, 0x8485)) { //Unlock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection_User.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(770, 56266)) { //lock
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0302, 0xDBCA)) { //lock
                         need_reboot = true;
                     } else {
                         button_Flash_Write_Protection_User.ActiveState = false;
@@ -294,7 +294,7 @@ namespace UI01 {
                 }
                 label_Flash_Write_Protection.Visible = button_Flash_Write_Protection_User.ActiveState;
                 if (need_reboot) {
-                    this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " + " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString();
+                    this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString();
                     timerDisplay.Stop();
                     label_Restart_Counter.Visible = true;
                     tabControlMain.Enabled = false;
@@ -365,14 +365,14 @@ namespace UI01 {
 
             if (Modbus_Poll.modbus.IsOpen()) {
                 if (button_Tcomp_Enable.ActiveState == true) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(1032, 1)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0408, 1)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Enable Compensation OK";
                     } else {
                         Ctrl_Profile.ctrl.ctrlStatus = "Enable Compensation FAIL";
                         button_Tcomp_Enable.ActiveState = false;
                     }
                 } else {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(1032, 0)) {
+                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0408, 0)) {
                         Ctrl_Profile.ctrl.ctrlStatus = "Disable Compensation OK";
                     } else {
                         Ctrl_Profile.ctrl.ctrlStatus = "Disable Compensation FAIL";
@@ -382,7 +382,7 @@ namespace UI01 {
                 updateStatusLabel();
                 ushort[] temp = new ushort[1];
                 if (Modbus_Poll.modbus.ReadUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 160, 1, ref temp)) {
-                    button_Tcomp_Enable.ActiveState = ((temp[0] & 2048) != 0);
+                    button_Tcomp_Enable.ActiveState = ((temp[0] & 0x0800) != 0);
                 } else {
                     button_Tcomp_Enable.ActiveState = false;
                 }
@@ -412,13 +412,13 @@ namespace UI01 {
                 menuStrip1.Enabled = true;
                 tabControlMain.Enabled = true;
                 timerDisplay.Start();
-                this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " + " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+                this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
             }
         }
 
         private void buttonResetCalib_Click(object sender, EventArgs e) {
             if (Ctrl_Profile.ctrl.fts_factory_unlock()) {
-                ushort[] tmp = new ushort[22];
+                ushort[] tmp = new ushort[OriginalDataGroup * 2];
                 for (int i = 0; i < tmp.Length; ++i) tmp[i] = 0xf0f0;
                 if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 232, (ushort)tmp.Length, tmp)) { // Clear Calibration Data
                     for (int i = 0; i < 4; ++i) tmp[i] = 0xFFFF;

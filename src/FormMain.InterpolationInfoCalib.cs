@@ -173,7 +173,7 @@ namespace UI01
                 if (float.TryParse(textBoxFLstd.Text, out float flstd) && flstd >= 0 && flstd * 100 <= UInt16.MaxValue)
                 {
                     UInt16 st_point = (UInt16)(flstd * 100);
-                    if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(2306, st_point) == true)  // 送出command
+                    if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0902, st_point) == true)  // 送出command
                     {
                         Ctrl_Profile.ctrl.ctrlStatus = "Write Interpolation Success";
                     }
@@ -197,7 +197,7 @@ namespace UI01
         {
             if (Ctrl_Profile.ctrl.fts_factory_unlock() == true) // 先解鎖
             {
-                if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(2305, 65535) == true) // Clear
+                if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0901, 65535) == true) // Clear
                 {
                     Ctrl_Profile.ctrl.ctrlStatus = "Clear All Interpolation Success";
                 }
@@ -223,7 +223,7 @@ namespace UI01
         {
             if (Ctrl_Profile.ctrl.fts_factory_unlock() == true) // 先解鎖
             {
-                if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(2305, (UInt16)InterpolationIndex) == true) // Clear
+                if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0901, (UInt16)InterpolationIndex) == true) // Clear
                 {
                     Ctrl_Profile.ctrl.ctrlStatus = "Clear Point" + Convert.ToString(InterpolationIndex) + " Interpolation Success";
                 }

@@ -346,7 +346,7 @@ namespace UI01
                 Ctrl_Profile.ctrl.ctrlStatus = "Unlock Modbus Registers FAIL";
             }
             updateStatusLabel();
-            this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+            this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
         }
 
         /* Read Back Parameters from meter */

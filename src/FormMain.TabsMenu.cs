@@ -541,8 +541,7 @@ namespace UI01
 
                 if (Ctrl_Profile.ctrl.fts_factory_unlock())
                 {
-                    this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " +
-                               " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+                    this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
                     if (!Ctrl_Profile.ctrl.unitDecimalSpanEnable)
                     {
                         numericUpDownAnalogLower1.DecimalPlaces = 0;
@@ -695,8 +694,7 @@ namespace UI01
             {
                 if (Ctrl_Profile.ctrl.fts_factory_unlock())
                 {
-                    this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " +
-                               " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+                    this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
                     if (!Ctrl_Profile.ctrl.unitDecimalSpanEnable)
                     {
                         numericUpDownAnalogLower1.DecimalPlaces = 0;
@@ -826,8 +824,7 @@ namespace UI01
             if (Ctrl_Profile.ctrl.portOpen)
             {
                 timerDisplay.Start();
-                this.Text = "renleTo-FTM94/95-UI-20201223-1.0.2 " +
-                               " Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
+                this.Text = VersionCode + "  Station " + Ctrl_Profile.ctrl.unitTargetStationID.ToString() + "*";
             }
 
         }
