@@ -88,10 +88,8 @@ namespace UI01 {
                 1000,
                 0
             };
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) &&
-                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
-                        ) {
-                } else {
+                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) ||
+                        !Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)) {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -119,10 +117,8 @@ namespace UI01 {
                 0
             };
 
-                if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) &&
-                        Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
-                        ) {
-                } else {
+                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) ||
+                        !Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)) {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -142,9 +138,7 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.calib_temperature_offset(this);
                 updateStatusLabel();
             } else {
-                if (Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)
-                        ) {
-                } else {
+                if (!Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)) {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 ZERO Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
@@ -527,9 +521,7 @@ namespace UI01 {
             NumericUpDown nud = (NumericUpDown)sender;
             Zoom_Max_Value_Temp = (double)nud.Value;
 
-            if (Zoom_Min_Value_Temp <= Zoom_Max_Value_Temp) {
-
-            } else {
+            if (Zoom_Min_Value_Temp > Zoom_Max_Value_Temp) {
                 numericUpDown_Max_Scale.Value = (decimal)Zoom_Max_Value_default;
             }
             trackBar_YZoom_ValueChanged(null, null);

@@ -625,16 +625,8 @@ namespace UI01
 
                         if (Ctrl_Profile.ctrl.unitEnableOutput1)
                         {
-                            if (Ctrl_Profile.ctrl.unitEnableOutput2)
-                            {
-                                ChOutputChannelIdx = selectCh;
-                                Ctrl_Profile.ctrl.factoryCalibPulseOutput = false;
-                            }
-                            else
-                            {
-                                ChOutputChannelIdx = selectCh;
-                                Ctrl_Profile.ctrl.factoryCalibPulseOutput = false;
-                            }
+                            ChOutputChannelIdx = selectCh;
+                            Ctrl_Profile.ctrl.factoryCalibPulseOutput = false;
                         }
                         else
                         {

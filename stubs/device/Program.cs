@@ -1,6 +1,6 @@
 // Stand-in for the renleTo FTM94/95 thermal flow meter, a device that cannot be had here.
 // It is a Modbus RTU slave on a pseudo-terminal (one end of a socat pair, see run.sh):
-// 65536 holding registers laid out as the FTM94/95's (register map in shared/design.md),
+// 65536 holding registers laid out as the FTM94/95's,
 // functions 3, 6 and 16, live flow and temperature values, and the factory commands at 128.
 // Usage: mono FTMDevice.exe /tmp/ttyFTM-dev   (under Mono with LD_PRELOAD of stubs/ptyshim/ptyshim.so)
 
