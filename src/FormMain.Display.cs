@@ -529,24 +529,24 @@ namespace UI01
                 {
                     if (group == 0)
                     {
-                        short[] vel_quantity = new short[3] { 0, 0, 0 };
-                        short[] vel_unit = new short[3] { 0, 1, 3 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[3] { 0, 0, 0 };
+                        short[] group_unit = new short[3] { 0, 1, 3 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 1)
                     {
-                        short[] vel_quantity = new short[3] { 0, 0, 0 };
-                        short[] vel_unit = new short[3] { 2, 4, 5 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[3] { 0, 0, 0 };
+                        short[] group_unit = new short[3] { 2, 4, 5 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 2)
                     {
-                        short[] vel_quantity = new short[2] { 1, 1 };
-                        short[] vel_unit = new short[2] { 6, 7 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[2] { 1, 1 };
+                        short[] group_unit = new short[2] { 6, 7 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 3)
                     {
@@ -581,24 +581,24 @@ namespace UI01
                 {
                     if (group == 0)
                     {
-                        short[] vel_quantity = new short[3] { 0, 0, 0 };
-                        short[] vel_unit = new short[3] { 0, 1, 3 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[3] { 0, 0, 0 };
+                        short[] group_unit = new short[3] { 0, 1, 3 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 1)
                     {
-                        short[] vel_quantity = new short[2] { 0, 0 };
-                        short[] vel_unit = new short[2] { 2, 4 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[2] { 0, 0 };
+                        short[] group_unit = new short[2] { 2, 4 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 2)
                     {
-                        short[] vel_quantity = new short[2] { 1, 1 };
-                        short[] vel_unit = new short[2] { 5, 6 };
-                        quantity = vel_quantity[index];
-                        unit = vel_unit[index];
+                        short[] group_quantity = new short[2] { 1, 1 };
+                        short[] group_unit = new short[2] { 5, 6 };
+                        quantity = group_quantity[index];
+                        unit = group_unit[index];
                     }
                     else if (group == 3)
                     {

@@ -73,7 +73,7 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.factoryCalibDacEnabled = false;
             }
             if (!Modbus_Poll.modbus.IsOpen()) return;
-            ushort[] cal_mode;
+            ushort[] pt1000_equ;
             if (button_Upper_Point.StateIndex == 0) {
                 Ctrl_Profile.ctrl.calInputTitle = "Place make sure the probe at the Upper reference temperature";
                 Ctrl_Profile.ctrl.calInputQuantity[0] = "Input high reference temperature";
@@ -82,13 +82,13 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.calib_temperature_linear(this, true);
                 updateStatusLabel();
             } else {
-                cal_mode = new ushort[4] {
+                pt1000_equ = new ushort[4] {
                 38556,
                 19981,
                 1000,
                 0
             };
-                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) ||
+                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, pt1000_equ) ||
                         !Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)) {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -101,7 +101,7 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.factoryCalibDacEnabled = false;
             }
             if (!Modbus_Poll.modbus.IsOpen()) return;
-            ushort[] cal_mode;
+            ushort[] pt1000_equ;
             if (button_Lower_Point.StateIndex == 0) {
                 Ctrl_Profile.ctrl.calInputTitle = "Place make sure the probe at the Lower reference temperature";
                 Ctrl_Profile.ctrl.calInputQuantity[0] = "Input low reference temperature";
@@ -110,14 +110,14 @@ namespace UI01 {
                 Ctrl_Profile.ctrl.calib_temperature_linear(this, false);
                 updateStatusLabel();
             } else {
-                cal_mode = new ushort[4] {
+                pt1000_equ = new ushort[4] {
                 38556,
                 19981,
                 1000,
                 0
             };
 
-                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, cal_mode) ||
+                if (!Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 134, 4, pt1000_equ) ||
                         !Modbus_Poll.modbus.WriteSingleInt16(Ctrl_Profile.ctrl.unitTargetStationID, 41140, 0)) {
                     MessageBox.Show("Modbus Communication Error, Reset PT1000 EQU Faulure.", "Modbus Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

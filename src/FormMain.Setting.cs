@@ -767,9 +767,9 @@ namespace UI01
             }
             else
             {
-                if (eUnit1 <= setting_lcm_unit_Flow_knot)
+                if (eUnit1 <= setting_lcm_unit_Flow_Lmin)
                 {
-                    if (eUnit2 <= setting_lcm_unit_Flow_knot)
+                    if (eUnit2 <= setting_lcm_unit_Flow_Lmin)
                     {
                         eFlow = eUnit1;
                         eTemp = setting_lcm_unit_Temp_DegCelsius;
@@ -787,7 +787,7 @@ namespace UI01
                 }
                 else if (eUnit1 <= setting_lcm_unit_Temp_DegFahrenheit)
                 {
-                    if (eUnit2 <= setting_lcm_unit_Flow_knot)
+                    if (eUnit2 <= setting_lcm_unit_Flow_Lmin)
                     {
                         eFlow = eUnit2;
                         eTemp = eUnit1;

@@ -39,10 +39,10 @@ namespace UI01
                     chart1.ChartAreas[0].AxisY.Title = Ctrl_Profile.ctrl.physical_quantitys[Ctrl_Profile.ctrl.quantity_mb_idx_to_sel(OutputCfg[0].phyQuantity)];
                 }
 
-                int units_idx1;
-                int units_idx2;
+                int group_idx;
+                int unit_idx;
 
-                output_quantity_fw_to_ui(OutputCfg[0].phyQuantity, QuantityUnit[0].Ch1_unit, out units_idx1, out units_idx2);
+                output_quantity_fw_to_ui(OutputCfg[0].phyQuantity, QuantityUnit[0].Ch1_unit, out group_idx, out unit_idx);
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
                     System.Threading.Thread.Sleep(500);
@@ -50,7 +50,7 @@ namespace UI01
                 }))
                 { IsBackground = true }.Start();
                 output_units_index_bypass[0] = true;
-                comboBoxOutUnit1.SelectedIndex = units_idx2;
+                comboBoxOutUnit1.SelectedIndex = unit_idx;
 
                 if (OutputCfg[1].phyQuantity == 2)
                 {
@@ -64,7 +64,7 @@ namespace UI01
                     chart1.Series[1].Name = "OUT2 " + Ctrl_Profile.ctrl.physical_quantitys[Ctrl_Profile.ctrl.quantity_mb_idx_to_sel(OutputCfg[1].phyQuantity)];
                     chart1.ChartAreas[0].AxisY2.Title = Ctrl_Profile.ctrl.physical_quantitys[Ctrl_Profile.ctrl.quantity_mb_idx_to_sel(OutputCfg[1].phyQuantity)];
                 }
-                output_quantity_fw_to_ui(OutputCfg[1].phyQuantity, QuantityUnit[0].Ch2_unit, out units_idx1, out units_idx2);
+                output_quantity_fw_to_ui(OutputCfg[1].phyQuantity, QuantityUnit[0].Ch2_unit, out group_idx, out unit_idx);
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
                     System.Threading.Thread.Sleep(500);
@@ -72,7 +72,7 @@ namespace UI01
                 }))
                 { IsBackground = true }.Start();
                 output_units_index_bypass[1] = true;
-                comboBoxOutUnit2.SelectedIndex = units_idx2;
+                comboBoxOutUnit2.SelectedIndex = unit_idx;
 
                 try
                 {

@@ -95,9 +95,9 @@ namespace UI01
         };
 
         private ushort setting_lcm_unit_Flow_fts = 1;
-        private ushort setting_lcm_unit_Flow_kmh = 2;
-        private ushort setting_lcm_unit_Flow_mph = 3;
-        private ushort setting_lcm_unit_Flow_knot = 4;
+        private ushort setting_lcm_unit_Flow_Nm3h = 2;
+        private ushort setting_lcm_unit_Flow_Nms = 3;
+        private ushort setting_lcm_unit_Flow_Lmin = 4;
         private ushort setting_lcm_unit_Flow_cmm = 5;
         private ushort setting_lcm_unit_Temp_DegCelsius = 6;
         private ushort setting_lcm_unit_Temp_DegFahrenheit = 7;
