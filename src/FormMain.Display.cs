@@ -116,7 +116,7 @@ namespace UI01
 
                     if ((chart1.ChartAreas[0].AxisY.Maximum - chart1.ChartAreas[0].AxisY.Minimum) <= 0.1)
                     {
-                        numericUpDown_Max_Scale.Value = (decimal)chart1.ChartAreas[0].AxisY.Maximum + (decimal)0.1;
+                        numericUpDown_Max_Scale.Value = (decimal)chart1.ChartAreas[0].AxisY.Maximum + 0.1m;
                     }
                     else
                     {
