@@ -789,7 +789,7 @@ namespace UI01
                 if (ExportDialog.ShowDialog() == DialogResult.OK)
                 {
                     ExcelFilePath = ExportDialog.FileName;
-                    plot_export_creat_file(ExcelFilePath);
+                    plot_export_create_file(ExcelFilePath);
                 }
                 timerDisplay.Start();
             }
@@ -814,7 +814,7 @@ namespace UI01
                     if (LogDialog.ShowDialog() == DialogResult.OK)
                     {
                         ExcelFilePath = LogDialog.FileName;
-                        LogEnable = plot_logger_creat_file(ExcelFilePath);
+                        LogEnable = plot_logger_create_file(ExcelFilePath);
                     }
                     else
                     {

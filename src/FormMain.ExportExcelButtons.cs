@@ -9,7 +9,7 @@ namespace UI01
     public partial class FormMain : Form /* UI form */
     {
         // plot export file creator
-        private void plot_export_creat_file(string filename)
+        private void plot_export_create_file(string filename)
         {
             plot_export_sw = new StreamWriter(filename);
 

@@ -551,7 +551,7 @@ namespace UI01 {
             if (LogEnable) {
                 bool log_this_time = true;
                 if (plot_logger_data_counter >= PLOT_DATA_POINTS_MAXIMUM) { // create another file
-                    log_this_time = plot_logger_creat_other_file();
+                    log_this_time = plot_logger_create_other_file();
                 }
 
                 if (log_this_time) {
@@ -587,7 +587,7 @@ namespace UI01 {
             }
         }
 
-        private bool plot_logger_creat_file(String filename) {
+        private bool plot_logger_create_file(String filename) {
             try {
                 plot_logger_sw = new System.IO.StreamWriter(filename);
                 plot_logger_sw.AutoFlush = false;
@@ -631,7 +631,7 @@ namespace UI01 {
             plot_logger_file_counter = 0;
         }
 
-        private bool plot_logger_creat_other_file() {
+        private bool plot_logger_create_other_file() {
             try {
                 plot_logger_sw.Close();
                 plot_logger_data_counter = 0;

@@ -23,7 +23,7 @@ namespace UI01.Tests
                 Assert.Equal(2, chart.Series[1].Points.Count);
 
                 string csv = Path.Combine(rig.Folder, "chart.csv");
-                rig.Call("plot_export_creat_file", csv);
+                rig.Call("plot_export_create_file", csv);
                 string[] lines = File.ReadAllLines(csv);
                 Assert.Equal("Time,OUT1 Flow,OUT2 Temperature", lines[0]);
                 Assert.Equal(3, lines.Length);
@@ -40,7 +40,7 @@ namespace UI01.Tests
                 Assert.True(rig.Get<ToolStripMenuItem>("ToolStripMenuItem_10_seconds").Checked);
                 Assert.False(rig.Get<ToolStripMenuItem>("ToolStripMenuItem_30_seconds").Checked);
                 string log = Path.Combine(rig.Folder, "log.csv");
-                Assert.True((bool)rig.Call("plot_logger_creat_file", log));
+                Assert.True((bool)rig.Call("plot_logger_create_file", log));
                 rig.Set("LogEnable", true);
                 // 10 seconds: one row of 20 display ticks (500 ms each)
                 for (int i = 1; i <= 25; i++)
@@ -68,14 +68,14 @@ namespace UI01.Tests
                 rig.Click("buttonClear");
                 rig.Tick(2);
                 string csv = Path.Combine(rig.Folder, "chart.csv");
-                rig.Call("plot_export_creat_file", csv);
+                rig.Call("plot_export_create_file", csv);
                 string[] lines = File.ReadAllLines(csv);
                 Assert.Equal(3, lines.Length);
                 Assert.EndsWith(",NaN", lines[2]);
 
                 rig.Call("toolStripMenuItem_1_second_Click", null, EventArgs.Empty);
                 string log = Path.Combine(rig.Folder, "log.txt");
-                Assert.True((bool)rig.Call("plot_logger_creat_file", log));
+                Assert.True((bool)rig.Call("plot_logger_create_file", log));
                 rig.Set("LogEnable", true);
                 // one row short of a full file: its last row, then the next file
                 int max = (int)typeof(FormMain).GetField("PLOT_DATA_POINTS_MAXIMUM", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
