@@ -320,6 +320,7 @@ namespace UI01
 				Pen pen = new Pen(_active ? _colorON : _colorOFF);
 				pen.Width = _barHeight;
 				pevent.Graphics.DrawLine(pen, xStart, yStart, xEnd, yEnd);
+				pen.Dispose();
 			}
 
 			public void SetStateActive(){ _active = true; Invalidate(); }

@@ -36,11 +36,9 @@ namespace UI01 {
             cd_Datas[0] = (ushort)cd.Year;
             cd_Datas[1] = (ushort)((cd.Month << 8) + cd.Day);
             if (Modbus_Poll.modbus.WriteUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 636, (ushort)cd_Datas.Length, cd_Datas)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command(0x0404, 1)) {
-                    if (Ctrl_Profile.ctrl.fts_factory_command(0x0604, 1)) {
-                        Ctrl_Profile.ctrl.ctrlStatus = "Backup Database OK";
-                        Modbus_Poll.modbus.modbusStatus = " ";
-                    }
+                if (Ctrl_Profile.ctrl.fts_factory_command(0x0404, 1) && Ctrl_Profile.ctrl.fts_factory_command(0x0604, 1)) {
+                    Ctrl_Profile.ctrl.ctrlStatus = "Backup Database OK";
+                    Modbus_Poll.modbus.modbusStatus = " ";
                 } else {
                     Ctrl_Profile.ctrl.ctrlStatus = "Backup Database FAIL";
                     Modbus_Poll.modbus.modbusStatus = " ";
@@ -52,13 +50,13 @@ namespace UI01 {
         }
 
         private void buttonAll_Recall_Click(object sender, EventArgs e) {
-            if (Ctrl_Profile.ctrl.fts_factory_command(0x0405, 1)) {
-                if (Ctrl_Profile.ctrl.fts_factory_command(0x0605, 1)) {
-                    ReadInfoOriginalData();
-                    if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0406, 1)) {
-                        Ctrl_Profile.ctrl.ctrlStatus = "Recall Database OK";
-                        Modbus_Poll.modbus.modbusStatus = " ";
-                    }
+            if (Ctrl_Profile.ctrl.fts_factory_command(0x0405, 1) && Ctrl_Profile.ctrl.fts_factory_command(0x0605, 1)) {
+                ReadInfoOriginalData();
+                if (Ctrl_Profile.ctrl.fts_factory_command_noResponse(0x0406, 1)) {
+                    Ctrl_Profile.ctrl.ctrlStatus = "Recall Database OK";
+                    Modbus_Poll.modbus.modbusStatus = " ";
+                } else {
+                    Ctrl_Profile.ctrl.ctrlStatus = "Recall Database FAIL";
                 }
             } else {
                 Ctrl_Profile.ctrl.ctrlStatus = "Recall Database FAIL";
@@ -557,7 +555,7 @@ namespace UI01 {
                 if (log_this_time) {
                     for (int i = 0; i < 2; ++i) {
                         if (float.IsNaN(values[i])) {
-                            plot_logger_buffer[i] += values[i];
+                            plot_logger_buffer[i] += plot_logger_last_data[i];
                         } else {
                             plot_logger_buffer[i] += values[i];
                             plot_logger_last_data[i] = values[i];

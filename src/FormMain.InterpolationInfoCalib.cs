@@ -90,7 +90,7 @@ namespace UI01
                         else
                         {
                             //F
-                            if ((ObjectToFloat(set[row])).ToString("F2") == "999.00")
+                            if ((ObjectToFloat(set[row + 10])).ToString("F2") == "999.00")
                             {
                                 dataGridViewInterpolation.Rows[row].Cells[col].Value = " ";
                             }
@@ -761,7 +761,7 @@ namespace UI01
         }
         private void buttonMNF_Done_Click(object sender, EventArgs e)
         {
-            UInt16 id_temp = 1;
+            UInt16 id_temp = Ctrl_Profile.ctrl.unitTargetStationID;
             if (Ctrl_Profile.ctrl.fts_factory_unlock() == true) // 先解鎖
             {
                 if (!Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 76, ref id_temp))

@@ -408,6 +408,7 @@ namespace UI01
                 {
                     UInt16 eTemp, rdUnit, rdFlowOffsetUnit, rdTempOffsetUnit;
                     eTemp = rdUnit = rdFlowOffsetUnit = rdTempOffsetUnit = 0;
+                    bool unitScaled = false;
                     if (Modbus_Poll.modbus.ReadSingleUInt16(Ctrl_Profile.ctrl.unitTargetStationID, 456, ref eTemp))
                     {
                         rdUnit = (UInt16)(eTemp & 0x000F);
@@ -416,6 +417,7 @@ namespace UI01
                         if (Modbus_Poll.modbus.ReadSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 490, ref actual_value))
                         {
                             setting_update_offset_per_unit(rdUnit, rdTempOffsetUnit, ref rdFlowOffsetUnit, ref rdTempOffsetUnit);
+                            unitScaled = true;
                             eData[0] /= actual_value;
                             eFlowLowCutOff /= actual_value;
 
@@ -425,16 +427,22 @@ namespace UI01
                             }
                         }
                     }
-                    if (Modbus_Poll.modbus.WriteFloat(Ctrl_Profile.ctrl.unitTargetStationID, 446, 2, eData)) // Write Flow Offset and Temp offset parameter
+                    if (unitScaled && Modbus_Poll.modbus.WriteFloat(Ctrl_Profile.ctrl.unitTargetStationID, 446, 2, eData)) // Write Flow Offset and Temp offset parameter
                     {
                         if (Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 40984, eFlowLowCutOff))// Write Flow Low cut off parameter
                         {
-                            Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 470, f_s);// Write Slope K parameter
-                            Ctrl_Profile.ctrl.ctrlStatus = "Write Adj Parameter";
+                            if (Modbus_Poll.modbus.WriteSingleFloat(Ctrl_Profile.ctrl.unitTargetStationID, 470, f_s))// Write Slope K parameter
+                            {
+                                Ctrl_Profile.ctrl.ctrlStatus = "Write Adj Parameter";
+                            }
+                            else
+                            {
+                                Ctrl_Profile.ctrl.ctrlStatus = "Write Adj Parameter Error";
+                            }
                         }
                         else
                         {
-                            Ctrl_Profile.ctrl.ctrlStatus = "Write Low Cut Parameter";
+                            Ctrl_Profile.ctrl.ctrlStatus = "Write Low Cut Parameter Error";
                         }
                     }
                     else

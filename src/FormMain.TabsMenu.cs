@@ -476,6 +476,7 @@ namespace UI01
                     else
                     {
                         button_Flash_Write_Protection.ActiveState = false;
+                        SystemStatus[0] = 0;
                     }
                     label_Flash_Write_Protection.Visible =
                         button_Flash_Write_Protection_User.ActiveState =

@@ -42,10 +42,10 @@ namespace UI01.Tests
                 string log = Path.Combine(rig.Folder, "log.csv");
                 Assert.True((bool)rig.Call("plot_logger_create_file", log));
                 rig.Set("LogEnable", true);
-                // 10 seconds: one row of 20 display ticks (500 ms each)
+                // 10 seconds: one row of 20 display ticks (500 ms each); a NaN sample counts as the last good one
                 for (int i = 1; i <= 25; i++)
                 {
-                    rig.Call("plot_add", new float[] { i, 10 * i, 0, 0 });
+                    rig.Call("plot_add", new float[] { i == 5 ? float.NaN : i, 10 * i, 0, 0 });
                 }
                 rig.Click("button_Log");
                 Assert.Equal("Log (OFF)", rig.Get<Button>("buttonLog").Text);
@@ -53,7 +53,7 @@ namespace UI01.Tests
                 lines = File.ReadAllLines(log);
                 Assert.Equal(2, lines.Length);
                 Assert.Equal("Time,OUT1 Flow,OUT2 Temperature", lines[0]);
-                Assert.EndsWith(",10.5,105", lines[1]);
+                Assert.EndsWith(",10.45,105", lines[1]);
             }
         }
 
@@ -85,7 +85,7 @@ namespace UI01.Tests
                     rig.Call("plot_add", new float[] { 1, float.NaN, 0, 0 });
                 }
                 Assert.Equal(2, File.ReadLines(log).Count());
-                Assert.EndsWith(",1,NaN", File.ReadLines(log).Last());
+                Assert.EndsWith(",1,0", File.ReadLines(log).Last());
                 rig.Click("button_Log");
                 Assert.Equal(new[] { "Time,OUT1 Flow,OUT2 Temperature" }, File.ReadAllLines(Path.Combine(rig.Folder, "log_002.txt")).Take(1));
                 Assert.Equal(2, File.ReadAllLines(Path.Combine(rig.Folder, "log_002.txt")).Length);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Ctrl_Profile;
+using Modbus_Poll;
 using Xunit;
 
 namespace UI01.Tests
@@ -32,6 +33,12 @@ namespace UI01.Tests
                 Assert.Equal(1, rig.Reg(158) & 1);
                 Assert.False(rig.Get<Button>("buttonSET_MNF_Mode").Visible);
                 Assert.True(rig.Get<Button>("buttonMNF_Done").Visible);
+
+                modbus.Close(); // the link is lost: Done fails and keeps the station
+                rig.Click("buttonMNF_Done");
+                Assert.Equal("Unlock Modbus Registers FAIL", rig.Status);
+                Assert.Equal(17, ctrl.unitTargetStationID);
+                modbus.Open(rig.Port, 9600, 8, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.One, 300, 300, 2, false);
 
                 rig.Click("buttonMNF_Done");
                 Assert.Equal(1, ctrl.unitTargetStationID);

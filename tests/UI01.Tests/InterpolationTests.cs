@@ -59,6 +59,13 @@ namespace UI01.Tests
                 Assert.Equal("Clear All Interpolation Success", rig.Status);
                 Assert.All(Column(rig, 1), c => Assert.Equal("", c));
                 Assert.True(float.IsNaN(rig.Float(556)) && float.IsNaN(rig.Float(576)));
+
+                // a half-empty point: each column shows its own value or blank
+                rig.WriteFloat(556, 2);
+                rig.WriteFloat(578, 4);
+                rig.Call("ReadInterpolationTable");
+                Assert.Equal(new[] { "2.00", "" }, Column(rig, 0).Take(2));
+                Assert.Equal(new[] { "", "4.00" }, Column(rig, 1).Take(2));
             }
         }
 
